@@ -98,7 +98,7 @@ public class AnimationCallback : MonoBehaviour
 		animationComponent.Play(animationOutName);
 	}
 
-	public void PlayAnimation(string animationName, Action onEnded)
+	public void PlayAnimation(string animationName, Action onEnded = null)
 	{
 		_onEdnded = onEnded;
 		AnimationClip animation = animationComponent.GetClip(animationName);

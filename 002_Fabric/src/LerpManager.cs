@@ -52,7 +52,7 @@ public class LerpManager : MonoBehaviour {
 		}
 	}
 
-	public MyLerp CreateLerp(GameObject objectToMove, Vector3 from, Vector3 to, float time, Action callback, AnimationCurve curve = null, float delay = 0, bool useSlerp = false, LERP_TYPE lerpType = LERP_TYPE.POS)
+	public MyLerp CreateLerp(GameObject objectToMove, Vector3 from, Vector3 to, float time, Action callback, AnimationCurve curve = null, float delay = 0, bool useSlerp = false, LERP_TYPE lerpType = LERP_TYPE.POSITION)
 	{
 		MyLerp lerp = null;
 
@@ -72,7 +72,7 @@ public class LerpManager : MonoBehaviour {
 		return lerp;
 	}
 
-	public MyLerp CreateLerpWithSpeed(GameObject objectToMove, Vector3 _from, Vector3 _to, float speed, Action callback, AnimationCurve curve = null, float delay = 0, bool useSlerp = false, LERP_TYPE lerpType= LERP_TYPE.POS)
+	public MyLerp CreateLerpWithSpeed(GameObject objectToMove, Vector3 _from, Vector3 _to, float speed, Action callback, AnimationCurve curve = null, float delay = 0, bool useSlerp = false, LERP_TYPE lerpType= LERP_TYPE.POSITION)
 	{
 		MyLerp lerp = null;
 
@@ -95,7 +95,7 @@ public class LerpManager : MonoBehaviour {
 		return lerp;
 	}
 
-	public MyLerp CreateLerpWithFixedSpeed(GameObject objectToMove, Vector3 _from, Vector3 _to, float speed, Action callback, AnimationCurve curve = null, float delay = 0, bool useSlerp = false, LERP_TYPE lerpType= LERP_TYPE.POS)
+	public MyLerp CreateLerpWithFixedSpeed(GameObject objectToMove, Vector3 _from, Vector3 _to, float speed, Action callback, AnimationCurve curve = null, float delay = 0, bool useSlerp = false, LERP_TYPE lerpType= LERP_TYPE.POSITION)
 	{
 		MyLerp lerp = null;
 
@@ -117,7 +117,7 @@ public class LerpManager : MonoBehaviour {
 		return lerp;
 	}
 
-	public MyLerp CreateLerpWithData(GameObject objectToMove, Vector3 from, Vector3 to, float time, Action<object> callback, object data, AnimationCurve curve = null, float delay = 0, bool useSlerp = false , LERP_TYPE lerpType = LERP_TYPE.POS)
+	public MyLerp CreateLerpWithData(GameObject objectToMove, Vector3 from, Vector3 to, float time, Action<object> callback, object data, AnimationCurve curve = null, float delay = 0, bool useSlerp = false , LERP_TYPE lerpType = LERP_TYPE.POSITION)
 	{
 		MyLerp lerp = null;
 
@@ -318,14 +318,14 @@ public class MyLerp : MonoBehaviour
 		{
 			if(!_useSlerp)
 			{
-				if(_lerpType == LERP_TYPE.POS)
+				if(_lerpType == LERP_TYPE.POSITION)
 					_objectToMove.transform.position = Vector3.Lerp (_from, _to, _curve.Evaluate (_percentageComplete));
 				else
 					_objectToMove.transform.eulerAngles = Vector3.Lerp (_from, _to, _curve.Evaluate (_percentageComplete));
 			}
 			else
 			{
-				if(_lerpType == LERP_TYPE.POS)
+				if(_lerpType == LERP_TYPE.POSITION)
 					_objectToMove.transform.position = Vector3.Slerp (_from, _to, _curve.Evaluate (_percentageComplete));
 				else
 					_objectToMove.transform.eulerAngles = Vector3.Slerp (_from, _to, _curve.Evaluate (_percentageComplete));
@@ -335,14 +335,14 @@ public class MyLerp : MonoBehaviour
 		{
 			if(!_useSlerp)
 			{
-				if(_lerpType == LERP_TYPE.POS)
+				if(_lerpType == LERP_TYPE.POSITION)
 					_objectToMove.transform.position = Vector3.Lerp (_from, _to, _percentageComplete);
 				else
 					_objectToMove.transform.eulerAngles = Vector3.Lerp (_from, _to, _percentageComplete);
 			}
 			else
 			{
-				if(_lerpType == LERP_TYPE.POS)
+				if(_lerpType == LERP_TYPE.POSITION)
 					_objectToMove.transform.position = Vector3.Slerp (_from, _to, _percentageComplete);
 				else
 					_objectToMove.transform.eulerAngles = Vector3.Slerp (_from, _to, _percentageComplete);

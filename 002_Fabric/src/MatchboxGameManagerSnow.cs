@@ -18,7 +18,7 @@ public class MatchboxGameManagerSnow : MatchboxGameManagerDesert
 
         // The screen impulse fires whether or not a boss is used. It runs alongside the boss intro
         // and does not wait for it.
-        actualScreen.ExternalInitImpulse();
+        actualScreen.ExternalInitImpulse(null);
     }
 
     protected override void StepThree()
@@ -64,7 +64,7 @@ public class MatchboxGameManagerSnow : MatchboxGameManagerDesert
         if (!_gameStarted) return;
         specialBehaviour = true;
         input.PausePrimaryInputs();
-        levelGenerator.StopScrolling();
+        levelGenerator.StopScrolling(false, null);
         matchbox.Break();
 
         if (useBoss) boss.End(data);

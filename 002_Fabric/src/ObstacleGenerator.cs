@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Helpers;
 using UnityEngine;
-using Stores;
 
 /// <summary>
 /// Moves pooled obstacle groups leftwards at speed * _speedMultiplier, spawning from rndGroups in

@@ -6,7 +6,7 @@ using UnityEngine.Purchasing;
 
 public class ScreenStore: BaseScreen
 {
-	private static string kProductIDNonConsumable = "com.telbera.matchbox.inapp.fullversion";
+	internal static string kProductIDNonConsumable = "com.telbera.matchbox.inapp.fullversion";
 
 	#region STORE_COMPONENTS
 	private static IStoreController m_StoreController;          // The Unity Purchasing system.
@@ -137,7 +137,6 @@ public class ScreenStore: BaseScreen
 	{
 		loading.SetActive(true);
 		DebugUtils.Log("Restoring Purchases.........");
-		GameController.Instance.UserInfo.MakePremium(true);
 		AnalyticsManager.Instance.LogCustomEvent("screen_store_clickRestore");
 		Purchaser.Instance.RestorePurchases(OnRestoreSuccess,OnRestoreFailed);
 	}
@@ -165,6 +164,7 @@ public class ScreenStore: BaseScreen
 	{
 		loading.SetActive(false);
 		DebugUtils.Log("Restore Success!");
+		GameController.Instance.UserInfo.MakePremium(true);
 		PopUpData newData = new PopUpData(CloseStore, "rsuccess");
 		OpenPopUp(ScreenIds.RESOURCES_SCREENS.GENERIC_POPUP, newData);
 		AnalyticsManager.Instance.LogCustomEvent("screen_store_restoreSuccess");

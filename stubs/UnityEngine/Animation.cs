@@ -26,6 +26,18 @@ namespace UnityEngine
         public AnimationEvent[] events { get { return _events.ToArray(); } }
 
         public void AddEvent(AnimationEvent evt) { _events.Add(evt); }
+
+        /// <summary>Sends the functions of the events whose time falls in (from, to] to the owner's scripts.</summary>
+        internal void SendEvents(Component owner, float from, float to)
+        {
+            foreach (AnimationEvent evt in events) {
+                if (evt.time > from && evt.time <= to || (from == 0f && evt.time == 0f && to > 0f)) {
+                    foreach (MonoBehaviour script in owner.GetComponents<MonoBehaviour>()) {
+                        Player.SendMessageTo(script, evt.functionName);
+                    }
+                }
+            }
+        }
     }
 
     public sealed class AnimationState
@@ -116,29 +128,54 @@ namespace UnityEngine
             }
             float from = state.time;
             state.time += deltaTime * state.speed;
-            foreach (AnimationEvent evt in state.clip.events) {
-                if (evt.time > from && evt.time <= state.time || (from == 0f && evt.time == 0f && state.time > 0f)) {
-                    foreach (MonoBehaviour script in GetComponents<MonoBehaviour>()) {
-                        Player.SendMessageTo(script, evt.functionName);
-                    }
-                }
-            }
+            state.clip.SendEvents(this, from, state.time);
             if (_playing == state && state.time >= state.length) {
                 _playing = null;
             }
         }
     }
 
-    /// <summary>Keeps the parameters and the speed that the game sets; there is no state machine to run.</summary>
+    /// <summary>
+    /// Keeps the parameters and the speed that the game sets. Its state machine is an asset: a trigger leads
+    /// to the clip the host gave for it, which plays over the frames and sends its events.
+    /// </summary>
     public sealed class Animator : Behaviour
     {
         private readonly HashSet<string> _triggers = new HashSet<string>();
+        [SerializeField]
+        private Dictionary<string, AnimationClip> _clips = new Dictionary<string, AnimationClip>();
+        private AnimationClip _playing;
+        private float _time;
         private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
         private readonly Dictionary<string, bool> _bools = new Dictionary<string, bool>();
 
         public float speed { get; set; } = 1f;
 
-        public void SetTrigger(string name) { _triggers.Add(name); }
+        /// <summary>Gives the clip of the state that the trigger leads to.</summary>
+        public void AddClip(string trigger, AnimationClip clip) { _clips[trigger] = clip; }
+
+        public void SetTrigger(string name)
+        {
+            _triggers.Add(name);
+            if (_clips.TryGetValue(name, out AnimationClip clip)) {
+                _playing = clip;
+                _time = 0f;
+            }
+        }
+
+        internal override void EngineUpdate(float deltaTime)
+        {
+            AnimationClip clip = _playing;
+            if (clip == null) {
+                return;
+            }
+            float from = _time;
+            _time += deltaTime * speed;
+            clip.SendEvents(this, from, _time);
+            if (_playing == clip && _time >= clip.length) {
+                _playing = null;
+            }
+        }
 
         public void ResetTrigger(string name) { _triggers.Remove(name); }
 

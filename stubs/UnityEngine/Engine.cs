@@ -66,7 +66,14 @@ namespace UnityEngine
 
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 
-        public static string persistentDataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "persistent");
+        private static string _persistentDataPath = Path.Combine(AppContext.BaseDirectory, "persistent");
+
+        /// <summary>The folder the game keeps its files in; like Unity's, it exists whenever it is asked for.</summary>
+        public static string persistentDataPath
+        {
+            get { Directory.CreateDirectory(_persistentDataPath); return _persistentDataPath; }
+            set { _persistentDataPath = value; }
+        }
 
         public static int targetFrameRate { get; set; } = -1;
 

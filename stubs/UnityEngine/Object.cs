@@ -169,8 +169,8 @@ namespace UnityEngine
             if (type.IsArray) {
                 return IsSerializable(type.GetElementType());
             }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) {
-                return IsSerializable(type.GetGenericArguments()[0]);
+            if (type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(List<>) || type.GetGenericTypeDefinition() == typeof(Dictionary<,>))) {
+                return Array.TrueForAll(type.GetGenericArguments(), IsSerializable);
             }
             return type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type)
                 || ((type.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(type));
@@ -195,6 +195,13 @@ namespace UnityEngine
                     array.SetValue(CopyValue(source.GetValue(i), map), i);
                 }
                 return array;
+            }
+            if (value is IDictionary dictionary) {
+                IDictionary copied = (IDictionary)Activator.CreateInstance(type);
+                foreach (DictionaryEntry entry in dictionary) {
+                    copied[entry.Key] = CopyValue(entry.Value, map);
+                }
+                return copied;
             }
             if (value is IList list) {
                 IList copy = (IList)Activator.CreateInstance(type);

@@ -73,6 +73,10 @@ namespace UnityEngine.UI
     {
         [field: SerializeField]
         public bool interactable { get; set; } = true;
+
+        /// <summary>The image that shows the element.</summary>
+        [field: SerializeField]
+        public Image image { get; set; }
     }
 
     public class Button : Selectable

@@ -15,7 +15,7 @@ namespace Fabric.Runtime.Internal
 
 		public virtual string Initialize()
 		{
-			Utils.Log(Name, "Method Initialize () is unimplemented on this platform");
+			global::Fabric.Internal.Runtime.Utils.Log(Name, "Method Initialize () is unimplemented on this platform");
 			return string.Empty;
 		}
 	}
