@@ -142,7 +142,8 @@ public class MatchboxGameManagerDesert : BaseLevelManager
     }
 
     /// <summary>
-    /// Input that was on before the pause comes back on resume.
+    /// Input that was on before the pause comes back on resume. The tutorial's coins stop with
+    /// the level.
     /// </summary>
     public override void PauseGame()
     {
@@ -150,6 +151,10 @@ public class MatchboxGameManagerDesert : BaseLevelManager
         _inputWasEnabled = input.GetEnableInput();
         input.Disable();
         levelGenerator.Pause();
+        if (input.tuto != null)
+        {
+            input.tuto._tutoObstacles.Pause();
+        }
         if (_background && _gameStarted)
         {
             _background.Pause();
@@ -169,6 +174,10 @@ public class MatchboxGameManagerDesert : BaseLevelManager
             input.Enable(true);
         }
         levelGenerator.Resume();
+        if (input.tuto != null)
+        {
+            input.tuto._tutoObstacles.Resume();
+        }
         if (_background && _gameStarted)
         {
             _background.Resume();

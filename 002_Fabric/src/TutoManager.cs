@@ -183,6 +183,7 @@ public class TutoManager : MonoBehaviour
         }
         // Throws if no BaseInput was set by Init.
         myBaseInput.Enable(true);
+        OkHand();
     }
 
     public TutoHint GetCurrentTuto()
