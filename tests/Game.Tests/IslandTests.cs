@@ -23,6 +23,10 @@ namespace Game.Tests
 		private const string ZoomIn = "swipe 1060 60 1060 140";
 		private const string ZoomOut = "swipe 1060 140 1060 60";
 		private const string TapPlay = "tap 1200 90";
+		private const string GameSwipeUp = "swipe 640 300 640 450";
+		private const string GameSwipeDown = "swipe 640 450 640 300";
+		/// <summary>Seconds from the game's scene to the end of its count down, when the swipes are taken.</summary>
+		private const float GameStart = 5f;
 		private static readonly Vector2 House1 = new Vector2(474f, 419f);
 		private static readonly Vector2 House2 = new Vector2(806f, 419f);
 		private static readonly Vector2 House3 = new Vector2(640f, 489f);
@@ -266,7 +270,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Tutorial_ShowsEachHintAtItsTarget_WaitsForItsInput_EndsWithTheOkHint_AndIsSaved()
+		public void Tutorial_ShowsEachHintAtItsTarget_WaitsForItsInput_GoesOnIntoTheFirstGame_EndsWithTheOkHint_AndIsSaved()
 		{
 			StartIsland();
 			ScreenTuto view = UnityEngine.Object.FindObjectOfType<ScreenTuto>();
@@ -295,12 +299,21 @@ namespace Game.Tests
 			AssertHint(view, "Play", IslandMainScene.PlayPoint);
 			Assert.False(GameController.Instance.UserInfo.IsFirstTutoDone);
 
+			// Play hands the tutorial, still on and not done, to the first game, which shows the swipes and ends it.
 			Do(TapPlay);
-			Wait(0.6f);
+			Wait(2f);
+			Assert.Equal("Submarine", Player.ActiveScene);
+			Assert.False(GameController.Instance.UserInfo.IsFirstTutoDone);
+			Assert.True(GameController.Instance.UserInfo.IsTutorialOn);
+			Wait(GameStart);
+			view = UnityEngine.Object.FindObjectOfType<ScreenTuto>();
+			Assert.True(view.myAnimator.IsTriggerSet("SwipeUp"));
+			Do(GameSwipeUp, GameSwipeDown);
 			Assert.True(view.myAnimator.IsTriggerSet("Ok"));
 			Assert.Equal(new Vector3(Screen.width / 2, Screen.height / 2, 0f), view.toPos.position);
 			Assert.True(GameController.Instance.UserInfo.IsFirstTutoDone);
 			Assert.False(GameController.Instance.UserInfo.IsTutorialOn);
+			Assert.Contains("\"firstTutoDone\":true", File.ReadAllText(Path.Combine(DataPath, "userData.txt")));
 
 			NewProcess();
 			StartIsland();
@@ -319,7 +332,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "MAIN_MENU" }, Session.ShownScreens());
 		}
 
-		/// <summary>The first run's tutorial, step by step, ending with Play on SUBMARINE.</summary>
+		/// <summary>The first run's tutorial, step by step, through Play on SUBMARINE to its game's two swipes.</summary>
 		private void PlayTutorial()
 		{
 			Do("swipe 900 90 900 150", ZoomIn);
@@ -329,6 +342,9 @@ namespace Game.Tests
 			Do(TapPlay);
 			Wait(2f);
 			Assert.Equal("Submarine", Player.ActiveScene);
+			Wait(GameStart);
+			Do(GameSwipeUp, GameSwipeDown);
+			Assert.True(GameController.Instance.UserInfo.IsFirstTutoDone);
 		}
 
 		/// <summary>Back from SUBMARINE's game with its result, as the summary screen goes back to the island.</summary>

@@ -357,7 +357,7 @@ namespace Play
 		}
 
 		/// <summary>
-		/// The "TutoManager" prefab: the island tutorial's steps in order, each a hint at its target,
+		/// The "TutoManager" prefab: the first tutorial's island steps in order, each a hint at its target,
 		/// seen by the board camera or the main one.
 		/// </summary>
 		private static Object TutoManagerPrefab()
@@ -365,14 +365,15 @@ namespace Play
 			TutoManager tuto = SceneKit.Make<TutoManager>("TutoManager");
 			tuto.tag = "TutoManager";
 			tuto.tutoOrder = new List<TutoEnum> {
-				TutoEnum.MatchboxBall, TutoEnum.ZoomIn, TutoEnum.Faces1, TutoEnum.Faces2, TutoEnum.ZoomOut, TutoEnum.Play, TutoEnum.Final
+				TutoEnum.MatchboxBall, TutoEnum.ZoomIn, TutoEnum.Faces1, TutoEnum.Faces2, TutoEnum.ZoomOut, TutoEnum.Play
 			};
 			Hint(tuto, TutoEnum.MatchboxBall, TutoEnum.ZoomIn, CameraTagEnum.BoardCamera, BoardTagEnum.Ball);
 			Hint(tuto, TutoEnum.ZoomIn, TutoEnum.Faces1, CameraTagEnum.BoardCamera, BoardTagEnum.Wheel);
 			Hint(tuto, TutoEnum.Faces1, TutoEnum.Faces2, CameraTagEnum.MainCamera, BoardTagEnum.House1);
 			Hint(tuto, TutoEnum.Faces2, TutoEnum.ZoomOut, CameraTagEnum.MainCamera, BoardTagEnum.House2);
 			Hint(tuto, TutoEnum.ZoomOut, TutoEnum.Play, CameraTagEnum.BoardCamera, BoardTagEnum.Wheel);
-			Hint(tuto, TutoEnum.Play, TutoEnum.Final, CameraTagEnum.BoardCamera, BoardTagEnum.PlayButton);
+			// Play hands the tutorial on to the first game, whose own TutoManager shows SwipeUp next and ends it.
+			Hint(tuto, TutoEnum.Play, TutoEnum.SwipeUp, CameraTagEnum.BoardCamera, BoardTagEnum.PlayButton);
 			return tuto.gameObject;
 		}
 
