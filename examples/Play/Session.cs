@@ -59,7 +59,6 @@ namespace Play
 					case "key":
 						Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
 						Frames(1);
-						Input.ReleaseKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
 						break;
 					case "wait":
 						Frames(int.Parse(words[1], CultureInfo.InvariantCulture));

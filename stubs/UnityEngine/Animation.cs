@@ -147,7 +147,6 @@ namespace UnityEngine
         private AnimationClip _playing;
         private float _time;
         private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
-        private readonly Dictionary<string, bool> _bools = new Dictionary<string, bool>();
 
         public float speed { get; set; } = 1f;
 
@@ -185,10 +184,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { _floats[name] = value; }
 
         public float GetFloat(string name) { return _floats.TryGetValue(name, out float value) ? value : 0f; }
-
-        public void SetBool(string name, bool value) { _bools[name] = value; }
-
-        public bool GetBool(string name) { return _bools.TryGetValue(name, out bool value) && value; }
 
         public void Stop() { enabled = false; }
     }

@@ -201,9 +201,5 @@ namespace UnityEngine
         public void CancelInvoke() { _invokes.Clear(); }
 
         public void CancelInvoke(string methodName) { _invokes.RemoveAll(i => i.Key == methodName); }
-
-        public bool IsInvoking(string methodName) { return _invokes.Exists(i => i.Key == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

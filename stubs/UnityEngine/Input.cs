@@ -39,20 +39,13 @@ namespace UnityEngine
     public static class Input
     {
         private static readonly HashSet<KeyCode> _keysDown = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> _keysHeld = new HashSet<KeyCode>();
         private static Vector2? _finger;
         private static Vector2? _lastFinger;
         private static Touch[] _touches = new Touch[0];
 
         #region Host
-        /// <summary>The key goes down in the coming frame; it stays held until released.</summary>
-        public static void PressKey(KeyCode key)
-        {
-            _keysDown.Add(key);
-            _keysHeld.Add(key);
-        }
-
-        public static void ReleaseKey(KeyCode key) { _keysHeld.Remove(key); }
+        /// <summary>The key goes down in the coming frame.</summary>
+        public static void PressKey(KeyCode key) { _keysDown.Add(key); }
 
         /// <summary>The finger is on the screen at position in the coming frames, or lifted when null.</summary>
         public static void SetFinger(Vector2? position) { _finger = position; }
@@ -87,15 +80,12 @@ namespace UnityEngine
         internal static void Reset()
         {
             _keysDown.Clear();
-            _keysHeld.Clear();
             _finger = _lastFinger = null;
             _touches = new Touch[0];
             mousePosition = Vector3.zero;
         }
 
         public static bool GetKeyDown(KeyCode key) { return _keysDown.Contains(key); }
-
-        public static bool GetKey(KeyCode key) { return _keysHeld.Contains(key); }
 
         public static Vector3 mousePosition { get; private set; }
 

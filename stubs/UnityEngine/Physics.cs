@@ -99,14 +99,8 @@ namespace UnityEngine
         }
     }
 
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity;
-
-        public bool isKinematic;
-
-        public bool useGravity = true;
-    }
+    /// <summary>The physics body; the game only holds it.</summary>
+    public class Rigidbody : Component { }
 
     public static class Physics
     {

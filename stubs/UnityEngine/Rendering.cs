@@ -46,8 +46,6 @@ namespace UnityEngine
         public Texture GetTexture(string property) { return Get<Texture>(property); }
 
         public void SetTextureOffset(string property, Vector2 value) { _properties[property + "_ST"] = value; }
-
-        public Vector2 GetTextureOffset(string property) { return Get<Vector2>(property + "_ST"); }
     }
 
     public class Renderer : Component
@@ -87,23 +85,13 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
 
-        public bool isPaused { get; private set; }
-
         public Color startColor { get; set; } = Color.white;
 
-        public void Play()
-        {
-            isPlaying = true;
-            isPaused = false;
-        }
+        public void Play() { isPlaying = true; }
 
         public void Stop() { isPlaying = false; }
 
-        public void Pause()
-        {
-            isPaused = isPlaying;
-            isPlaying = false;
-        }
+        public void Pause() { isPlaying = false; }
 
         public void Clear() { }
     }

@@ -32,10 +32,6 @@ namespace UnityEngine
 
         public Transform root { get { return _parent == null ? this : _parent.root; } }
 
-        public int childCount { get { return _children.Count; } }
-
-        public Transform GetChild(int index) { return _children[index]; }
-
         public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
 
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
@@ -130,11 +126,6 @@ namespace UnityEngine
             Vector3 local = _parent == null ? point : _parent.InverseTransformPoint(point);
             Vector3 unrotated = Quaternion.Inverse(localRotation) * (local - localPosition);
             return new Vector3(unrotated.x / localScale.x, unrotated.y / localScale.y, unrotated.z / localScale.z);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-        {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
         }
 
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)

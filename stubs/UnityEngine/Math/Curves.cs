@@ -69,24 +69,10 @@ public struct GradientColorKey {
     }
 }
 
-public struct GradientAlphaKey {
-    public float alpha;
-    public float time;
-
-    public GradientAlphaKey(float alpha, float time) {
-        this.alpha = alpha;
-        this.time = time;
-    }
-}
-
-/// <summary>
-/// Colour over [0, 1] from colour keys and alpha keys, each blended linearly between its keys.
-/// A new gradient is opaque white: white at 0 and 1, alpha 1 at 0 and 1.
-/// </summary>
+/// <summary>Colour keys over [0, 1]; a new gradient is white at 0 and 1.</summary>
 public class Gradient {
     GradientColorKey[] _colorKeys = {
         new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
-    GradientAlphaKey[] _alphaKeys = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
 
     /// <summary>Copy of the colour keys, sorted by time.</summary>
     public GradientColorKey[] colorKeys {
@@ -95,44 +81,5 @@ public class Gradient {
             _colorKeys = (GradientColorKey[])value.Clone();
             Array.Sort(_colorKeys, (a, b) => a.time.CompareTo(b.time));
         }
-    }
-
-    /// <summary>Copy of the alpha keys, sorted by time.</summary>
-    public GradientAlphaKey[] alphaKeys {
-        get => (GradientAlphaKey[])_alphaKeys.Clone();
-        set {
-            _alphaKeys = (GradientAlphaKey[])value.Clone();
-            Array.Sort(_alphaKeys, (a, b) => a.time.CompareTo(b.time));
-        }
-    }
-
-    /// <summary>Colour at time: the blended colour keys' rgb with the blended alpha keys' alpha.</summary>
-    public Color Evaluate(float time) {
-        Color c = Color.white;
-        int n = _colorKeys.Length;
-        if (n > 0) {
-            int i = 0;
-            while (i < n && _colorKeys[i].time < time) i++;
-            if (i == 0) c = _colorKeys[0].color;
-            else if (i == n) c = _colorKeys[n - 1].color;
-            else {
-                GradientColorKey k0 = _colorKeys[i - 1], k1 = _colorKeys[i];
-                c = Color.Lerp(k0.color, k1.color, (time - k0.time) / (k1.time - k0.time));
-            }
-        }
-        float alpha = 1f;
-        n = _alphaKeys.Length;
-        if (n > 0) {
-            int i = 0;
-            while (i < n && _alphaKeys[i].time < time) i++;
-            if (i == 0) alpha = _alphaKeys[0].alpha;
-            else if (i == n) alpha = _alphaKeys[n - 1].alpha;
-            else {
-                GradientAlphaKey k0 = _alphaKeys[i - 1], k1 = _alphaKeys[i];
-                alpha = Mathf.Lerp(k0.alpha, k1.alpha, (time - k0.time) / (k1.time - k0.time));
-            }
-        }
-        c.a = alpha;
-        return c;
     }
 }

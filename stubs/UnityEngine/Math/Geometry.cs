@@ -15,8 +15,6 @@ public struct Bounds {
 
     public Vector3 center { get => _center; set => _center = value; }
     public Vector3 size { get => _extents * 2f; set => _extents = value * 0.5f; }
-    /// <summary>Half the size.</summary>
-    public Vector3 extents { get => _extents; set => _extents = value; }
     public Vector3 min => _center - _extents;
     public Vector3 max => _center + _extents;
 

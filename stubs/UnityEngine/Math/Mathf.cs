@@ -32,10 +32,6 @@ public static class Mathf {
 
     /// <summary>Nearest integer; a value halfway between two integers goes to the even one.</summary>
     public static float Round(float f) => MathF.Round(f);
-
-    /// <summary>True when a and b differ by less than a millionth of the larger magnitude.</summary>
-    public static bool Approximately(float a, float b) =>
-        MathF.Abs(b - a) < MathF.Max(1e-6f * MathF.Max(MathF.Abs(a), MathF.Abs(b)), float.Epsilon * 8f);
 }
 
 /// <summary>Unity's global random generator, backed by one seedable System.Random.</summary>
