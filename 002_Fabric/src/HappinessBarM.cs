@@ -160,16 +160,16 @@ public class HappinessBarM : MonoBehaviour
 			return;
 		}
 		_capPilar = cap;
-		// Sadness goes down at once and is clamped at 0; the pillar animation follows.
-		_happinessValue -= amount;
-		if(_happinessValue < 0)
-		{
-			_happinessValue = 0;
-		}
-
-		// Only one lerp runs at a time; further calls are queued and played in order by WorkDone.
+		// Only one lerp runs at a time; further calls are queued and played in order by WorkDone,
+		// and each takes its amount off when it runs, so it counts once.
 		if(!_working)
 		{
+			// Sadness goes down at once and is clamped at 0; the pillar animation follows.
+			_happinessValue -= amount;
+			if(_happinessValue < 0)
+			{
+				_happinessValue = 0;
+			}
 			regionTimer.PauseTimer();
 			_working = true;
 			_currentPilar.SaveCurrentLife();

@@ -375,9 +375,8 @@ public class IslandB : MonoBehaviour
         else if (_regionUnderMonster.Contains(reg))
             _regionUnderMonster.Remove(reg);
 
-        // Added to the idle list without a check, so a region that is already idle gets a second
-        // entry.
-        _regionUnblocked.Add(reg);
+        if (!_regionUnblocked.Contains(reg))
+            _regionUnblocked.Add(reg);
     }
 
     void OnApplicationQuit()

@@ -166,8 +166,8 @@ public class IslandHouse : MonoBehaviour
     }
 
     /// <summary>
-    /// The collider follows the state even when a cooldown hides the graphics, so a hidden house
-    /// can still be tapped, but OnTapped turns it off again.
+    /// The collider follows the state, but a house hidden by its cooldown takes no taps until the
+    /// cooldown ends.
     /// </summary>
     private void UpdateState()
     {
@@ -177,6 +177,7 @@ public class IslandHouse : MonoBehaviour
         {
             if(_dontRespawnHappy)
             {
+                collider.enabled = false;
                 sadGraphics.SetActive(false);
                 happyGraphics.SetActive(false);
                 return;
@@ -190,6 +191,7 @@ public class IslandHouse : MonoBehaviour
         {
             if(_dontRespawnSad)
             {
+                collider.enabled = false;
                 sadGraphics.SetActive(false);
                 happyGraphics.SetActive(false);
                 return;

@@ -90,7 +90,8 @@ public abstract class Matchbox : PlayerBase
 			return;
 		}
 
-		if (IsInmortal)
+		// Immortality covers hits, not ramps.
+		if (IsInmortal && ob.oType != Obstacle_Type.RAMP && ob.oType != Obstacle_Type.RAMP_TURBO)
 		{
 			return;
 		}

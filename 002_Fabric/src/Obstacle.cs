@@ -70,6 +70,11 @@ public class Obstacle : BaseObstacle
             obstacleAnimation.Reset();
         }
         transform.localPosition = _initialPos;
+        // The colliders that Destroy turned off take hits and taps again.
+        for (int j = 0; j < colliders.Length; j++)
+        {
+            colliders[j].enabled = true;
+        }
         // When a parent object is set, it is reactivated instead of this object.
         if (parentObject != null)
         {

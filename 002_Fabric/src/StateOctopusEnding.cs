@@ -20,7 +20,9 @@ public class StateOctopusEnding : State {
 
 	public void Step2()
 	{
-        // Rocks are made ready before the boss switches to waiting.
+        // The level manager is told, then the rocks are made ready before the boss switches to
+        // waiting.
+        BaseLevelManager.instance.SpecialBehaviourOnSetupDone();
         fallingRocks.Ready();
 		_player.stateManager.SetState<StateBossWaiting>();
 	}

@@ -91,6 +91,12 @@ namespace Game.Tests
 			StartIsland();
 			PlayTutorial();
 			ReturnFromGame();
+			// Recovered to full, the pillar shows its full colour.
+			Assert.Equal(Color.green, ((ColorShaderEffect)IslandB.instance.hManager.pilars[0].colorEffect).sprite.color);
+			// Freed again after another game, it is listed once.
+			Do(TapPlay);
+			Wait(2f);
+			ReturnFromGame();
 			HappinessBarM bar = IslandB.instance.hManager;
 			Pilar pilar = bar.pilars[0];
 			Assert.Equal(10f, pilar.CurrentPilarLife);
@@ -102,11 +108,19 @@ namespace Game.Tests
 			Assert.Equal(10f - bar.leakingHappiness, pilar.CurrentPilarLife);
 			Assert.False(Region(1).CheckIfIsUnderFire());
 
-			Wait(bar.regionTimer.secondsForCrisis);
+			// Two adds within a second each count once, in the saved sadness as on the pillar.
+			IslandB.instance.AddHappiness(1, Vector3.zero);
+			IslandB.instance.AddHappiness(1, Vector3.zero);
+			Wait(2.5f);
+			Assert.Equal(12f - bar.leakingHappiness, pilar.CurrentPilarLife);
+			Assert.Equal(pilar.pilarLife - pilar.CurrentPilarLife, bar.GetSadnessValue);
+
+			Wait(bar.regionTimer.secondsForCrisis * 2f);
 			Assert.Equal(0f, pilar.CurrentPilarLife);
 			Assert.True(Region(1).CheckIfIsUnderFire());
 			Assert.True(Region(1).monster.activeSelf);
 			Assert.Equal(new object[] { "SUBMARINE" }, GameController.Instance.UserInfo.RegionUnderMonsterAttack);
+			Assert.Empty(GameController.Instance.UserInfo.RegionUnblocked);
 			NoInputErrors();
 		}
 
@@ -235,6 +249,11 @@ namespace Game.Tests
 			Wait(0.6f);
 			Assert.False(house.happyGraphics.activeSelf || house.sadGraphics.activeSelf);
 			Assert.True(Region(1).regionDetailM.islandHouses[0].collider.enabled);
+			// Hidden, it takes no tap until its cool-down ends.
+			Assert.False(house.collider.enabled);
+			Do(Tap(House3));
+			Wait(1.5f);
+			Assert.Equal(freed ? life + house.happinessQty : life, bar.pilars[0].CurrentPilarLife);
 			NoInputErrors();
 		}
 

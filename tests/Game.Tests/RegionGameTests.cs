@@ -127,6 +127,8 @@ namespace Game.Tests
 			ObstacleGroup ramps = NextGroup();
 			Assert.Equal("Ramps", ramps.name);
 			Obstacle turbo = ramps.objects.OfType<Obstacle>().Single(o => o.oType == Obstacle_Type.RAMP_TURBO);
+			// Immortal as after a hit, the buggy still takes the ramp.
+			Runner.IsInmortal = true;
 			Steer(turbo.transform.position.y);
 			WaitFor(() => Runner.stateManager.GetCurrentState is StateJump, 5f, "the jump");
 			Assert.True(Runner.IsInmortal);
@@ -138,6 +140,8 @@ namespace Game.Tests
 			Assert.Equal(Generator.speedMultiplier, Generator.GetSpeedMultiplier());
 			Assert.False(Runner.IsInmortal);
 			Assert.True(Level.input.GetEnableInput());
+			// Put away past the screen, the broken cactus takes hits and taps again.
+			WaitFor(() => plant.GetComponent<Collider>().enabled, 5f, "the cactus made whole");
 		}
 
 		[Fact]
@@ -160,6 +164,7 @@ namespace Game.Tests
 			Wait(0.5f);
 			Assert.True(octopus.GetComponent<StateOctopusEnding>().grabbedRock.GetComponent<Animation>().isPlaying);
 			WaitFor(() => octopus.stateManager.GetCurrentState is StateBossWaiting, 1f, "the octopus waits");
+			Assert.IsType<StatePreEnd>(Runner.stateManager.GetCurrentState);
 			WaitFor(() => Rocks.tapCollider.enabled, 1f, "the rocks are ready");
 			Assert.True(Rocks.handHint.activeSelf);
 		}
@@ -260,6 +265,7 @@ namespace Game.Tests
 			Assert.False(audio.musicSource.isPlaying);
 			Do("press Sounds");
 			Assert.False(GameController.Instance.UserInfo.HasSounds);
+			Assert.Equal(pause.tgsSound.spriteOff, pause.tgsSound.toggleImage.sprite);
 			Do("press Music");
 			Assert.True(audio.musicSource.isPlaying);
 			Do("press Resume");

@@ -246,6 +246,9 @@ namespace Play
 				effect.sprite = pilar.gameObject.AddComponent<Image>();
 				effect.renderers = new Renderer[0];
 				effect.gradient = gradient;
+				// A pillar that recovers to full lerps to the gradient's full colour.
+				effect.selectedColor = Color.green;
+				effect.unselectedColor = new Color(1f, 0f, 0f, 1f);
 				effect.blockedColor = Color.gray;
 				pilar.colorEffect = effect;
 				bar.pilars.Add(pilar);

@@ -426,6 +426,7 @@ namespace Play
 			look.toggleImage = SceneKit.Ui<Image>(name + "Icon", toggle.transform);
 			look.spriteOn = new Sprite { name = name + "On" };
 			look.spriteOff = new Sprite { name = name + "Off" };
+			toggle.onValueChanged.AddListener(look.SetState);
 			return look;
 		}
 	}
