@@ -78,12 +78,6 @@ public class Purchaser : IStoreListener
 			_onRestoreSuccess ();
 		}
 	}
-
-	public void OnInitializeFailed (InitializationFailureReason error)
-	{
-		Debug.Log ("Purchaser: initialization failed: " + error);
-		_onInitialized (false);
-	}
 	#endregion Initialization
 
 	#region Purchase

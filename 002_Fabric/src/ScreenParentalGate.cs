@@ -40,8 +40,7 @@ public class ScreenParentalGate : BaseScreen
             return;        
 
         _data = (ParentalData)data;
-        // _callback is not reset here, so one set by an earlier success can fire again when this
-        // gate is simply closed.
+        _callback = null;
         base.OnReadingParameters(data);
     }
 

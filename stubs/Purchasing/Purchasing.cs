@@ -23,11 +23,6 @@ namespace UnityEngine.Purchasing
         Complete
     }
 
-    public enum InitializationFailureReason
-    {
-        PurchasingUnavailable
-    }
-
     public enum PurchaseFailureReason
     {
         PaymentDeclined
@@ -60,8 +55,6 @@ namespace UnityEngine.Purchasing
     {
         internal readonly List<Product> _products = new List<Product>();
 
-        public Product[] all { get { return _products.ToArray(); } }
-
         public Product WithID(string id) { return _products.Find(p => p.definition.id == id); }
     }
 
@@ -75,8 +68,6 @@ namespace UnityEngine.Purchasing
     public interface IStoreListener
     {
         void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-
-        void OnInitializeFailed(InitializationFailureReason error);
 
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
 

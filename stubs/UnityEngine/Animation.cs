@@ -46,8 +46,6 @@ namespace UnityEngine
 
         public AnimationClip clip { get; }
 
-        public string name { get { return clip.name; } }
-
         public float length { get { return clip.length; } }
 
         public float speed { get; set; } = 1f;
@@ -136,7 +134,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keeps the parameters and the speed that the game sets. Its state machine is an asset: a trigger leads
+    /// Keeps the triggers and the speed that the game sets. Its state machine is an asset: a trigger leads
     /// to the clip the host gave for it, which plays over the frames and sends its events.
     /// </summary>
     public sealed class Animator : Behaviour
@@ -146,7 +144,6 @@ namespace UnityEngine
         private Dictionary<string, AnimationClip> _clips = new Dictionary<string, AnimationClip>();
         private AnimationClip _playing;
         private float _time;
-        private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
 
         public float speed { get; set; } = 1f;
 
@@ -181,9 +178,7 @@ namespace UnityEngine
         /// <summary>Whether the trigger is set and not yet reset.</summary>
         public bool IsTriggerSet(string name) { return _triggers.Contains(name); }
 
-        public void SetFloat(string name, float value) { _floats[name] = value; }
-
-        public float GetFloat(string name) { return _floats.TryGetValue(name, out float value) ? value : 0f; }
+        public void SetFloat(string name, float value) { }
 
         public void Stop() { enabled = false; }
     }

@@ -60,13 +60,6 @@ namespace UnityEngine
 
     public class YieldInstruction { }
 
-    public class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float _seconds;
-
-        public WaitForSeconds(float seconds) { _seconds = seconds; }
-    }
-
     /// <summary>A coroutine waits while keepWaiting is true.</summary>
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -85,7 +78,6 @@ namespace UnityEngine
         internal readonly MonoBehaviour _owner;
         internal readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         internal object _waitingOn;
-        internal float _resumeTime;
         internal bool _done;
         private readonly int _startFrame = Player.FrameCount;
 
@@ -117,9 +109,6 @@ namespace UnityEngine
                     continue;
                 }
                 _waitingOn = current ?? this;
-                if (current is WaitForSeconds wait) {
-                    _resumeTime = Time.time + wait._seconds;
-                }
                 return;
             }
         }
@@ -129,7 +118,6 @@ namespace UnityEngine
             switch (_waitingOn) {
                 case null: return true;
                 case Coroutine other when other != this: return other._done;
-                case WaitForSeconds _: return Time.time >= _resumeTime;
                 case AsyncOperation op: return op.isDone;
                 case CustomYieldInstruction custom: return !custom.keepWaiting;
                 default: return false;
@@ -167,23 +155,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) {
-                routine._done = true;
-                _coroutines.Remove(routine);
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine coroutine in _coroutines.ToArray()) {
-                if (coroutine._stack.Contains(routine)) {
-                    StopCoroutine(coroutine);
-                }
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine coroutine in _coroutines) {
@@ -197,9 +168,5 @@ namespace UnityEngine
         {
             _invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time));
         }
-
-        public void CancelInvoke() { _invokes.Clear(); }
-
-        public void CancelInvoke(string methodName) { _invokes.RemoveAll(i => i.Key == methodName); }
     }
 }

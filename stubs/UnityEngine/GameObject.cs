@@ -12,8 +12,6 @@ namespace UnityEngine
         internal bool _isAsset;
         private Transform _transform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -31,8 +29,6 @@ namespace UnityEngine
 
         public Transform transform { get { return _transform; } }
 
-        public GameObject gameObject { get { return this; } }
-
         public bool activeSelf { get { return _activeSelf; } }
 
         public bool activeInHierarchy
@@ -46,8 +42,6 @@ namespace UnityEngine
                 return true;
             }
         }
-
-        public bool CompareTag(string value) { return tag == value; }
 
         public void SetActive(bool value)
         {

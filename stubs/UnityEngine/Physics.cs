@@ -12,8 +12,6 @@ namespace UnityEngine
         public Vector3 point { get; internal set; }
 
         public float distance { get; internal set; }
-
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public abstract class Collider : Behaviour

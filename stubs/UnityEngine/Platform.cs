@@ -52,8 +52,6 @@ namespace UnityEngine
 
         public bool loop;
 
-        public float volume = 1f;
-
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = clip != null; }

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -53,16 +52,14 @@ namespace UnityEngine
         }
 
         /// <summary>Loads a scene at once, as the player does with its first scene.</summary>
-        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        public static void LoadScene(string sceneName)
         {
-            if (mode == LoadSceneMode.Single) {
-                foreach (GameObject go in _objects.ToArray()) {
-                    if (go && go.transform.parent == null && !go._keptOnLoad) {
-                        DestroyNow(go);
-                    }
+            foreach (GameObject go in _objects.ToArray()) {
+                if (go && go.transform.parent == null && !go._keptOnLoad) {
+                    DestroyNow(go);
                 }
-                _toDestroy.RemoveAll(d => !d.Key);
             }
+            _toDestroy.RemoveAll(d => !d.Key);
             ActiveScene = sceneName;
             if (_scenes.TryGetValue(sceneName, out Action build)) {
                 Build(build);
@@ -101,7 +98,7 @@ namespace UnityEngine
                     load.progress = 0.9f;
                 } else if (load.allowSceneActivation) {
                     _loads.Remove(load);
-                    LoadScene(load._sceneName, load._mode);
+                    LoadScene(load._sceneName);
                     load.Complete();
                 }
             }
@@ -324,16 +321,16 @@ namespace UnityEngine
             }
             if (component is MonoBehaviour script) {
                 script.StopAllCoroutines();
-                script.CancelInvoke();
+                script._invokes.Clear();
             }
             component._destroyed = true;
         }
         #endregion Objects
 
         #region Scenes
-        internal static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        internal static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            AsyncOperation load = new AsyncOperation(sceneName, mode);
+            AsyncOperation load = new AsyncOperation(sceneName);
             _loads.Add(load);
             return load;
         }

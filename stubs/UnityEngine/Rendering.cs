@@ -39,8 +39,6 @@ namespace UnityEngine
 
         public void SetFloat(string property, float value) { _properties[property] = value; }
 
-        public float GetFloat(string property) { return Get<float>(property); }
-
         public void SetTexture(string property, Texture value) { _properties[property] = value; }
 
         public Texture GetTexture(string property) { return Get<Texture>(property); }
@@ -75,8 +73,6 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite { get; set; }
-
         [field: SerializeField]
         public Color color { get; set; } = Color.white;
     }

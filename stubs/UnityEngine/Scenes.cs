@@ -2,7 +2,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -10,13 +9,8 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal readonly string _sceneName;
-        internal readonly LoadSceneMode _mode;
 
-        internal AsyncOperation(string sceneName, LoadSceneMode mode)
-        {
-            _sceneName = sceneName;
-            _mode = mode;
-        }
+        internal AsyncOperation(string sceneName) { _sceneName = sceneName; }
 
         public float progress { get; internal set; }
 
@@ -60,15 +54,14 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single,
-        Additive
+        Single
     }
 
     public static class SceneManager
     {
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
-            return Player.LoadSceneAsync(sceneName, mode);
+            return Player.LoadSceneAsync(sceneName);
         }
     }
 }

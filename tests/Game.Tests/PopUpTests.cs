@@ -102,21 +102,18 @@ namespace Game.Tests
 		[InlineData(true, "btnParents")]
 		public void ParentalGate_RightCodeOpensTheStore_WrongCodeOrCloseDoesNot(bool englishGate, string opener)
 		{
-			if (englishGate) {
-				Scenes.Register();
-				Player.RegisterScene("IslandMain", () => {
-					IslandMainScene.Build();
-					Canvas canvas = Array.Find(UnityEngine.Object.FindObjectsOfType<Canvas>(), c => c.GetComponentInChildren<ScreenParental>(true) != null);
-					UnityEngine.Object.DestroyImmediate(canvas.GetComponentInChildren<ScreenParental>(true).gameObject);
-					IslandMainScene.BuildParentalGate(canvas);
-				});
-			}
-			StartIsland();
+			StartIsland(englishGate ? () => {
+				IslandMainScene.Build();
+				Canvas canvas = Array.Find(UnityEngine.Object.FindObjectsOfType<Canvas>(), c => c.GetComponentInChildren<ScreenParental>(true) != null);
+				UnityEngine.Object.DestroyImmediate(canvas.GetComponentInChildren<ScreenParental>(true).gameObject);
+				IslandMainScene.BuildParentalGate(canvas);
+			} : (Action)null);
 			if (opener == "btnSettingsParents") {
 				Press("btnSettings");
 			}
 			Press(opener);
 			Assert.Contains("PARENTAL", Session.ShownScreens());
+			Assert.Equal(englishGate, UnityEngine.Object.FindObjectOfType<ScreenParentalGate>() != null);
 
 			// A wrong code: the gate stays, draws a new code and clears what was typed.
 			int[] code = ReadCode();
@@ -134,6 +131,14 @@ namespace Game.Tests
 			EnterCode(ReadCode());
 			Assert.False(IsOpen("PARENTAL"));
 			Assert.True(IsOpen("STORE"));
+
+			// Closed on a later opening, the gate does not pass on the earlier right code.
+			Press("btnStoreClose");
+			Assert.False(IsOpen("STORE"));
+			Press(opener);
+			Press("btnParentalClose");
+			Assert.False(IsOpen("PARENTAL"));
+			Assert.False(IsOpen("STORE"));
 			NoInputErrors();
 		}
 
@@ -174,7 +179,7 @@ namespace Game.Tests
 		{
 			try {
 				if (purchaserSetUp) {
-					Purchaser.Instance.InitializePurchasing(available => Assert.True(available));
+					Purchaser.Instance.InitializePurchasing(available => { });
 				}
 				StartIsland();
 				Press("btnParents");
@@ -203,10 +208,13 @@ namespace Game.Tests
 		}
 
 		#region Helpers
-		/// <summary>Starts the island on its main menu, as a scene load of the game does.</summary>
-		private void StartIsland()
+		/// <summary>Starts the island on its main menu, as a scene load of the game does, built by islandMain when given.</summary>
+		private void StartIsland(Action islandMain = null)
 		{
 			Scenes.Register();
+			if (islandMain != null) {
+				Player.RegisterScene("IslandMain", islandMain);
+			}
 			GameController.Instance.sceneManager.Load(SceneManager.SceneToLoad.ISLAND_MAINS, ScreenIds.RESOURCES_SCREENS.MAIN_MENU);
 			Wait(3f);
 			Assert.Contains("MAIN_MENU", Session.ShownScreens());

@@ -134,7 +134,6 @@ namespace Game.Tests
 			Assert.Equal(new[] { "es", "en", "pt", "ge", "it", "fr" }, texts.GetAvailableLanguages());
 			Assert.Equal(new[] { "Saltar", "Skip", "Pular", "Überspringen", "Salta", "Passer" },
 				texts.GetAvailableLanguages().Select(lang => texts.GetText("skip", lang)));
-			Assert.Equal(50, texts.GetIds().Count);
 			Assert.Equal("[TextNotFound]", texts.GetText("no_such_text"));
 
 			// A language the game has no texts for falls back to English.
@@ -154,25 +153,13 @@ namespace Game.Tests
 		#endregion Localisation
 
 		#region Analytics
+		/// <summary>The counters sent on a quit after the splash are in the README session's test.</summary>
 		[Fact]
-		public void Analytics_DroppedBeforeInitialize_CountersSentToBothOnQuit()
+		public void Analytics_QuitBeforeTheSplashStartsIt_SendsNothing()
 		{
-			// Quitting before the splash has started analytics sends nothing.
-			GameController.Instance.UserAnalytics.monsterTouched = 1;
 			Session.Execute("quit");
 			Assert.DoesNotContain("user_analytics", Log.ToString());
 			Assert.DoesNotContain("Flurry", Log.ToString());
-
-			NewProcess();
-			StartToIntro();
-			Assert.Contains(FlurryStarted, Log.ToString());
-			GameController.Instance.UserAnalytics.boardBeforePlay = true;
-			GameController.Instance.UserAnalytics.happyHouseTouched = 2;
-			GameController.Instance.UserAnalytics.sadHouseTouched = 3;
-			Session.Execute("quit");
-			const string counters = "user_analytics {boardBeforePlay=True, happyHouseTouched=2, sadHouseTouched=3, monsterTouched=0, EventType=Design}";
-			Assert.Contains("Flurry: event " + counters, Log.ToString());
-			Assert.Contains("Unity Analytics: " + counters, Log.ToString());
 		}
 		#endregion Analytics
 

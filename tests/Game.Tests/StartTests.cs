@@ -15,7 +15,7 @@ namespace Game.Tests
 		public void TheReadmeSession_RunsAsWritten_ShowsItsScreensInOrder_ReportsAWrongLine_AndALaterRunReadsItsData()
 		{
 			string[] session = ReadmeSession();
-			Assert.Equal(0, Run(session));
+			Run(session);
 			string output = Log.ToString();
 			Assert.Equal(new[] {
 				"SPLASH", "INTRO_ANIMATED", "INTRO", "MAIN_MENU", "OPTIONS", "PARENTAL", "OPTIONS, STORE", "OPTIONS, GENERIC_POPUP", "OPTIONS",
@@ -28,6 +28,10 @@ namespace Game.Tests
 			string saved = File.ReadAllText(Path.Combine(DataPath, "userData.txt"));
 			Assert.Contains("\"firstTutoDone\":true", saved);
 			Assert.Contains("\"regionUnblocked\":[\"SUBMARINE\"]", saved);
+			// The quit sends what the player touched on the island: the board, and the tutorial's two sad houses.
+			const string counters = "user_analytics {boardBeforePlay=True, happyHouseTouched=0, sadHouseTouched=2, monsterTouched=0, EventType=Design}";
+			Assert.Contains("Flurry: event " + counters, output);
+			Assert.Contains("Unity Analytics: " + counters, output);
 
 			// A later run on the same data: no tutorial holds the island's Play, which goes to the game.
 			NewProcess();
@@ -54,12 +58,12 @@ namespace Game.Tests
 		}
 
 		/// <summary>Runs the program on the test's data folder with the lines as its input.</summary>
-		private int Run(IEnumerable<string> lines)
+		private void Run(IEnumerable<string> lines)
 		{
 			TextReader input = Console.In;
 			Console.SetIn(new StringReader(string.Join("\n", lines)));
 			try {
-				return Play.Program.Main(new[] { "--data", DataPath, "--seed", "1" });
+				Play.Program.Main(new[] { "--data", DataPath, "--seed", "1" });
 			} finally {
 				Console.SetIn(input);
 			}

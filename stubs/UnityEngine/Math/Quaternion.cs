@@ -84,8 +84,6 @@ public struct Quaternion {
         return FromAxes(r, u, f);
     }
 
-    public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
-
     /// <summary>Quaternion of the rotation matrix whose columns are the axes r, u and f.</summary>
     static Quaternion FromAxes(Vector3 r, Vector3 u, Vector3 f) {
         float m00 = r.x, m01 = u.x, m02 = f.x;
