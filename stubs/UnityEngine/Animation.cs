@@ -134,7 +134,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keeps the triggers and the speed that the game sets. Its state machine is an asset: a trigger leads
+    /// Keeps the parameters and the speed that the game sets. Its state machine is an asset: a trigger leads
     /// to the clip the host gave for it, which plays over the frames and sends its events.
     /// </summary>
     public sealed class Animator : Behaviour
@@ -144,6 +144,7 @@ namespace UnityEngine
         private Dictionary<string, AnimationClip> _clips = new Dictionary<string, AnimationClip>();
         private AnimationClip _playing;
         private float _time;
+        private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
 
         public float speed { get; set; } = 1f;
 
@@ -178,7 +179,7 @@ namespace UnityEngine
         /// <summary>Whether the trigger is set and not yet reset.</summary>
         public bool IsTriggerSet(string name) { return _triggers.Contains(name); }
 
-        public void SetFloat(string name, float value) { }
+        public void SetFloat(string name, float value) { _floats[name] = value; }
 
         public void Stop() { enabled = false; }
     }
