@@ -46,6 +46,8 @@ namespace UnityEngine
         public Texture GetTexture(string property) { return Get<Texture>(property); }
 
         public void SetTextureOffset(string property, Vector2 value) { _properties[property + "_ST"] = value; }
+
+        public Vector2 GetTextureOffset(string property) { return Get<Vector2>(property + "_ST"); }
     }
 
     public class Renderer : Component

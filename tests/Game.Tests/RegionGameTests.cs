@@ -110,7 +110,7 @@ namespace Game.Tests
 			Launch("DESERT", false);
 			WaitForStart();
 			DesertVehicle buggy = (DesertVehicle)Runner;
-			// A tap on an obstacle on layer 12 attacks it: it falls and hits no more.
+			// A tap on an obstacle on layer 12 attacks it: the cactus plays its own Hit and hits no more.
 			ObstacleGroup cactus = NextGroup();
 			Assert.Equal("Cactus", cactus.name);
 			Obstacle plant = cactus.objects.OfType<Obstacle>().Single();
@@ -119,7 +119,7 @@ namespace Game.Tests
 			Vector3 at = Camera.main.WorldToScreenPoint(plant.transform.position);
 			Do(FormattableString.Invariant($"tap {at.x:0} {at.y:0}"));
 			Assert.False(plant.GetComponent<Collider>().enabled);
-			Assert.True(plant.GetComponent<ObstacleFalling>().enabled);
+			Assert.True(plant.GetComponent<Animator>().IsTriggerSet("Hit"));
 			Assert.True(buggy.pSystem.isPlaying);
 			Assert.True(buggy.GetComponent<Animator>().IsTriggerSet("VehicleDrifting"));
 			Assert.Equal((0, true), Pass(cactus, ObstacleLane(cactus)));
@@ -129,6 +129,8 @@ namespace Game.Tests
 			Obstacle turbo = ramps.objects.OfType<Obstacle>().Single(o => o.oType == Obstacle_Type.RAMP_TURBO);
 			Steer(turbo.transform.position.y);
 			WaitFor(() => Runner.stateManager.GetCurrentState is StateJump, 5f, "the jump");
+			// Sent with its group, the turbo ramp scrolls its texture.
+			Assert.True(turbo.GetComponent<Renderer>().material.GetTextureOffset("_MainTex").y < 0f);
 			Assert.True(Runner.IsInmortal);
 			Assert.False(Level.input.GetEnableInput());
 			Wait(0.5f);
@@ -282,6 +284,23 @@ namespace Game.Tests
 			Assert.DoesNotContain("input error", Log.ToString());
 		}
 
+		[Fact]
+		public void TheSeasShoalAndLightRays_PassWithTheLevel_AndStandStillWhileItIsPaused()
+		{
+			Launch("SUBMARINE", false);
+			WaitForStart();
+			Shoal shoal = UnityEngine.Object.FindObjectOfType<Shoal>();
+			Fish stingRay = shoal.fish.OfType<StringRay>().Single();
+			LightDecorationBG rays = UnityEngine.Object.FindObjectOfType<LightDecorationBG>();
+			float raysX = rays.transform.position.x;
+			// With the seed, the shoal is the first decoration to come in.
+			WaitFor(() => stingRay.GetComponent<Animator>().IsTriggerSet("Swim"), 1f, "the shoal comes in");
+			AssertStillWhilePaused(shoal.transform, stingRay.transform);
+			// The light rays come in front midway through the level.
+			WaitFor(() => rays.transform.position.x < raysX, 10f, "the light rays");
+			AssertStillWhilePaused(rays.transform);
+		}
+
 		[Theory]
 		[InlineData("Menu")]
 		[InlineData("Ok")]
@@ -303,8 +322,14 @@ namespace Game.Tests
 			Wait(3f);
 			Assert.Equal("IslandMain", Player.ActiveScene);
 			Assert.Equal(new[] { "MAIN_MENU" }, Session.ShownScreens());
-			// The region's happy feedback frees it, then an ad shows and the board comes back.
-			Assert.Equal(RegionStates.Idle, IslandB.instance.GetIslandRegion("SUBMARINE").regionState);
+			// The region's happy feedback plays its particles and frees it: its floor and its icon turn happy.
+			// Then an ad shows and the board comes back.
+			IslandRegion region = IslandB.instance.GetIslandRegion("SUBMARINE");
+			Assert.True(region.happyFeedback.pSystem.isPlaying);
+			Assert.Equal(RegionStates.Idle, region.regionState);
+			RegionMaterialChanger floor = region.regionEffects.rMaterialChanger;
+			Assert.Same(floor.floorTexture_Happy, floor.floorMaterial.GetTexture(floor.floorChannel));
+			Assert.True(region.GetComponentInChildren<RegionStateIcon>().idle.activeSelf);
 			Assert.Contains("SUBMARINE", GameController.Instance.UserInfo.RegionUnblocked);
 			AnimationState boardIn = IslandB.instance.board.GetComponent<Animation>()["BoardIn"];
 			Assert.Equal(0f, boardIn.time);
@@ -444,6 +469,18 @@ namespace Game.Tests
 				inLane |= Mathf.Abs(first.position.x - Runner.transform.position.x) < 0.2f && Mathf.Abs(Runner.transform.position.y - lane) < 1f;
 			}
 			return (hits, inLane);
+		}
+
+		/// <summary>Pauses the level: the moving objects stand still, and move on once it is resumed.</summary>
+		private void AssertStillWhilePaused(params Transform[] moving)
+		{
+			Do("press Pause");
+			float[] at = moving.Select(t => t.position.x).ToArray();
+			Wait(1f);
+			Assert.Equal(at, moving.Select(t => t.position.x));
+			Do("press Resume");
+			Wait(0.1f);
+			Assert.All(moving.Select((t, i) => t.position.x < at[i]), Assert.True);
 		}
 
 		private void AssertSummary(int coins, bool boss)

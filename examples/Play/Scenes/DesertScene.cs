@@ -41,15 +41,24 @@ namespace Play
 			RegionScene.Marker("NearSide", new Vector3(0f, 0f, -0.4f)).tag = "MinDepth";
 			RegionScene.Marker("FarSide", new Vector3(0f, 0f, 0.4f)).tag = "MaxDepth";
 
+			// A tapped cactus plays its own Hit.
 			ObstacleGroup cactus = scene.Group("Cactus");
-			RegionScene.Fill(cactus, RegionScene.Obstacle<Obstacle>(cactus.transform, "CactusPlant", 1.5f, RegionScene.Lane, Obstacle_Type.ROCK, true),
-				RegionScene.Coins(cactus.transform, -RegionScene.Lane));
+			Obstacle plant = RegionScene.Obstacle<Obstacle>(cactus.transform, "CactusPlant", 1.5f, RegionScene.Lane, Obstacle_Type.ROCK, true);
+			plant.oAnimationType = ObstacleAnimationType.FALLING;
+			ObstacleCactus2Movement hit = plant.gameObject.AddComponent<ObstacleCactus2Movement>();
+			hit._anim = plant.gameObject.AddComponent<Animator>();
+			hit._anim.AddClip("Hit", SceneKit.Clip("Hit"));
+			RegionScene.Fill(cactus, plant, RegionScene.Coins(cactus.transform, -RegionScene.Lane));
 
 			ObstacleGroup ramps = scene.Group("Ramps");
 			ramps.objects = new BaseObstacle[] {
 				RegionScene.Obstacle<Obstacle>(ramps.transform, "Ramp", 1.5f, RegionScene.Lane, Obstacle_Type.RAMP, false),
 				RegionScene.Obstacle<Obstacle>(ramps.transform, "TurboRamp", 1.5f, -RegionScene.Lane, Obstacle_Type.RAMP_TURBO, false)
 			};
+			// The turbo ramp's texture scrolls once its group is sent.
+			Obstacle turbo = (Obstacle)ramps.objects[1];
+			turbo.oAnimationType = ObstacleAnimationType.MOVING;
+			turbo.gameObject.AddComponent<ObstacleTilingFX>().myRenderer = turbo.GetComponent<Renderer>();
 
 			ObstacleGroup twister = scene.Group("Twister");
 			Obstacle whirl = RegionScene.Obstacle<Obstacle>(twister.transform, "Whirl", 1.5f, -RegionScene.Lane, Obstacle_Type.TWISTER, false);

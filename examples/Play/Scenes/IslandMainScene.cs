@@ -145,6 +145,7 @@ namespace Play
 			if (game != SceneManager.SceneToLoad.NULL) {
 				region.regionDetailM = Details(region);
 				region.collidersForTuto = new List<Collider> { region.regionDetailM.islandHouses[0].collider, region.regionDetailM.islandHouses[1].collider };
+				Feedback(region, ground);
 			}
 			return region;
 		}
@@ -204,6 +205,34 @@ namespace Play
 				House(houses.transform, "House3", new Vector3(0f, 0f, 2.5f), "Untagged")
 			};
 			return details;
+		}
+
+		/// <summary>
+		/// What shows a playable region's state: the happy feedback that frees it on the way back from
+		/// a won game (hidden until then), the ground's happy and unhappy textures, and the state icon.
+		/// </summary>
+		private static void Feedback(IslandRegion region, Renderer ground)
+		{
+			HappyFX happy = SceneKit.Make<HappyFX>("HappyFeedback", region.transform);
+			happy.rend = happy.gameObject.AddComponent<MeshRenderer>();
+			happy.pSystem = SceneKit.Make<ParticleSystem>("HappyFeedbackParticles", happy.transform);
+			happy.animationName = "HappyFeedback";
+			SceneKit.Animation(happy.gameObject, SceneKit.Clip(happy.animationName, "PlayParticles@0.1", "PlayChangeCallback@0.25"));
+			happy.aManager = happy.gameObject.AddComponent<AnimationCallback>();
+			happy.gameObject.SetActive(false);
+			region.happyFeedback = happy;
+
+			RegionMaterialChanger floor = region.gameObject.AddComponent<RegionMaterialChanger>();
+			floor.floorMaterial = ground.sharedMaterial;
+			floor.floorTexture_Happy = new Texture { name = region.game + "FloorHappy" };
+			floor.floorTexture_Unhappy = new Texture { name = region.game + "FloorUnhappy" };
+			region.regionEffects.rMaterialChanger = floor;
+
+			RegionStateIcon icon = SceneKit.Make<RegionStateIcon>("StateIcon", region.transform);
+			icon.region = region;
+			icon.disaster = SceneKit.Make("DisasterIcon", icon.transform);
+			icon.blocked = SceneKit.Make("BlockedIcon", icon.transform);
+			icon.idle = SceneKit.Make("IdleIcon", icon.transform);
 		}
 
 		/// <summary>A house on layer 19, tagged for the tutorial or not; its HappyTouched clip gives the happiness at its end.</summary>

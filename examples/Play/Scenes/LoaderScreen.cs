@@ -24,6 +24,9 @@ namespace Play
 			SceneKit.Ui<Image>("Background", loader.transform, Screen.width / 2f, Screen.height / 2f);
 			Text label = SceneKit.Text("LoadingText", loader.transform);
 			label.gameObject.AddComponent<LocalizedText>().textId = "loading";
+			RotateImage spinner = SceneKit.Ui<Image>("Spinner", loader.transform, Screen.width / 2f, Screen.height / 2f - 100f).gameObject.AddComponent<RotateImage>();
+			spinner._myRectTransform = new[] { (RectTransform)spinner.transform };
+			spinner.speedRotation = 180;
 
 			SceneKit.Animation(loader.gameObject, "LoaderIn", "LoaderOut");
 			AnimationCallback fade = loader.gameObject.AddComponent<AnimationCallback>();

@@ -68,7 +68,47 @@ namespace Play
 			}
 			tapping.graphic = cracks;
 
-			scene.Level<MatchboxGameManagerSnow>(submarine, octopus, 3, scene.Background("Sea", "Seaweed"));
+			scene.Level<MatchboxGameManagerSnow>(submarine, octopus, 3, Decorate(scene.Background("Sea", "Seaweed")));
+		}
+
+		/// <summary>
+		/// The sea's own background: caustics shimmering on the backdrop; a shoal of fish and bubbles
+		/// passing like the seaweed; light rays in front, which pass midway through the level.
+		/// </summary>
+		private static BackGroundManager Decorate(BackGroundManager background)
+		{
+			Caustics caustics = background._backGround[0].gameObject.AddComponent<Caustics>();
+			caustics._caustic = new[] { SceneKit.Make<SpriteRenderer>("Caustic", caustics.transform) };
+
+			Shoal shoal = SceneKit.Make<Shoal>("Shoal", background.transform);
+			shoal.transform.position = new Vector3(0f, 1f, 3f);
+			shoal.fish = new[] { Fish<Fish>(shoal, "Fish"), Fish<FloatingFish>(shoal, "FloatingFish"), Fish<StringRay>(shoal, "StringRay") };
+			// The sting ray swims by its Animator's Swim trigger.
+			shoal.fish[2].gameObject.AddComponent<Animation>();
+			shoal.fish[2].gameObject.AddComponent<AnimationManager>();
+			shoal.fish[2].gameObject.AddComponent<Animator>().AddClip("Swim", SceneKit.Clip("Swim"));
+
+			ParticlesDecorationBG bubbles = SceneKit.Make<ParticlesDecorationBG>("SeaBubbles", background.transform);
+			bubbles.gameObject.AddComponent<ParticleSystem>();
+			bubbles.transform.position = new Vector3(0f, -2f, 2f);
+			bubbles.normalizedSpeed = 0.6f;
+
+			LightDecorationBG rays = SceneKit.Make<LightDecorationBG>("LightRays", background.transform);
+			rays.transform.position = new Vector3(0f, 3f, -1f);
+			rays.pivotToRotate = SceneKit.Make("RaysPivot", rays.transform).transform;
+
+			background._decos = new[] { shoal, background._decos[0], bubbles };
+			background._frontDecos = new DecorationBG[] { rays };
+			return background;
+		}
+
+		/// <summary>A fish of the shoal with its sprite, swimming or floating along its curve.</summary>
+		private static T Fish<T>(Shoal shoal, string name) where T : Fish
+		{
+			T fish = SceneKit.Make<T>(name, shoal.transform);
+			fish.gameObject.AddComponent<SpriteRenderer>();
+			fish.curve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.5f, 1f), new Keyframe(1f, 0f));
+			return fish;
 		}
 	}
 
