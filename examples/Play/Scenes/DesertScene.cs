@@ -15,7 +15,7 @@ namespace Play
 			DesertVehicle buggy = scene.Player<DesertVehicle>("Buggy", "Drive", "Idle", "Crash");
 			// Its clips are the Animator's: the jump ends the jump state, the ending starts the final jump.
 			Animator animator = buggy.gameObject.AddComponent<Animator>();
-			animator.AddClip("Jump", RegionScene.Clip("Jump", 1f, "EndThisState@1"));
+			animator.AddClip("Jump", SceneKit.Clip("Jump", 1f, "EndThisState@1"));
 			animator.AddClip("DesertEnding", SceneKit.Clip("DesertEnding", "CreateFinalLerp"));
 			RegionScene.State<StateJump>(buggy.gameObject, "Jump");
 			StatePreEndWithLerp preEnd = RegionScene.State<StatePreEndWithLerp>(buggy.gameObject, string.Empty);
@@ -27,7 +27,7 @@ namespace Play
 
 			Scorpion scorpion = scene.Boss<Scorpion>("Scorpion", new Vector3(8f, 0f, 0f), "ScorpionWalk", "ScorpionIdle",
 				SceneKit.Clip("ScorpionWalk", "JumpFX@0.25"), SceneKit.Clip("ScorpionIdle"), SceneKit.Clip("Attack", "ThrowObstacle@0.25"),
-				SceneKit.Clip("MoveAttack"), RegionScene.Clip("ScorpionEnding", 1f, "Step2@1"));
+				SceneKit.Clip("MoveAttack"), SceneKit.Clip("ScorpionEnding", 1f, "Step2@1"));
 			scorpion.bulletStartingPos = SceneKit.Make("Stinger", scorpion.transform).transform;
 			scorpion.bulletStartingPos.localPosition = new Vector3(0f, 1f, 0f);
 			RegionScene.State<StateScorpionEnding>(scorpion.gameObject, "ScorpionEnding").parent = RegionScene.Marker("OnTheRocks", new Vector3(3f, 5f, 0f)).gameObject;

@@ -109,12 +109,18 @@ namespace Play
 		/// <summary>A blank clip; each event is a function name at the clip's end, or "name@seconds".</summary>
 		public static AnimationClip Clip(string name, params string[] events)
 		{
-			AnimationClip clip = new AnimationClip(name, ClipLength);
+			return Clip(name, ClipLength, events);
+		}
+
+		/// <summary>A blank clip of the given length, with its events as above.</summary>
+		public static AnimationClip Clip(string name, float length, params string[] events)
+		{
+			AnimationClip clip = new AnimationClip(name, length);
 			foreach (string evt in events) {
 				string[] parts = evt.Split('@');
 				clip.AddEvent(new AnimationEvent {
 					functionName = parts[0],
-					time = parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : ClipLength
+					time = parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : length
 				});
 			}
 			return clip;

@@ -24,7 +24,7 @@ namespace Play
 			submarine.vehicleComponents = new[] { SceneKit.Make("Propeller", submarine.transform) };
 
 			Octopus octopus = scene.Boss<Octopus>("Octopus", new Vector3(7f, 4.5f, 0f), "OctopusSwim", "OctopusIdle",
-				SceneKit.Clip("OctopusSwim", "SwimFX@0.25"), SceneKit.Clip("OctopusIdle"), RegionScene.Clip("OctopusEnding", 1f, "ReleaseRock@0.3", "Step2@1"));
+				SceneKit.Clip("OctopusSwim", "SwimFX@0.25"), SceneKit.Clip("OctopusIdle"), SceneKit.Clip("OctopusEnding", 1f, "ReleaseRock@0.3", "Step2@1"));
 			StateMoveTo moveTo = RegionScene.State<StateMoveTo>(octopus.gameObject, "OctopusSwim");
 			moveTo.moveToPosition = RegionScene.Marker("OctopusChase", new Vector3(6f, 4.5f, 0f));
 			moveTo.timeToLerp = 1f;
@@ -140,7 +140,7 @@ namespace Play
 			_hud = SceneKit.Screen<ScreenSubmarineGUI>(canvas, ScreenIds.RESOURCES_SCREENS.SUBMARINE);
 			_hud.initialPart = SceneKit.Ui<RectTransform>("InitialPart", _hud.transform).gameObject;
 			_hud.countDown = SceneKit.Ui<AnimationCallback>("CountDown", _hud.initialPart.transform, Screen.width / 2f, Screen.height / 2f);
-			SceneKit.Animation(_hud.countDown.gameObject, Clip("CountDown", 3.5f, "CountDownFX@0.5", "CountDownFX@1.5", "CountDownFX@2.5"));
+			SceneKit.Animation(_hud.countDown.gameObject, SceneKit.Clip("CountDown", 3.5f, "CountDownFX@0.5", "CountDownFX@1.5", "CountDownFX@2.5"));
 			_hud.ingamePart = SceneKit.Ui<RectTransform>("IngamePart", _hud.transform).gameObject;
 			_hud.btnPause = SceneKit.Toggle("Pause", _hud.ingamePart.transform);
 			_hud.btnPause.transform.position = new Vector3(Screen.width - 60f, Screen.height - 60f, 0f);
@@ -447,17 +447,6 @@ namespace Play
 			Transform marker = SceneKit.Make(name).transform;
 			marker.position = position;
 			return marker;
-		}
-
-		/// <summary>A blank clip of the given length; each event is "function@seconds".</summary>
-		public static AnimationClip Clip(string name, float length, params string[] events)
-		{
-			AnimationClip clip = new AnimationClip(name, length);
-			foreach (string evt in events) {
-				string[] parts = evt.Split('@');
-				clip.AddEvent(new AnimationEvent { functionName = parts[0], time = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) });
-			}
-			return clip;
 		}
 
 		private static ToggleState SwitchLook(Toggle toggle, string name)
