@@ -40,7 +40,7 @@ public class Fish : MonoBehaviour {
         startPosition = transform.position;
 		
 		// Only x and y are animated; z stays at the start depth.
-		_fishPos.z = startPosition.z;
+		_fishPos.z = 0;
 
 		_myRenderer.enabled = b;
 

@@ -82,7 +82,7 @@ public class ScreenGenericPopUp : BaseScreen
 
     protected override void PopUpClosed()
     {
-        // Unlike the gates, the base close runs before the callback, so the callback may open
+        // As in the gates, the base close runs before the callback, so the callback may open
         // another pop-up.
         base.PopUpClosed();
         if (this._callback != null)

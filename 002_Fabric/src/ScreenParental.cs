@@ -163,9 +163,9 @@ public class ScreenParental : BaseScreen
     protected override void PopUpClosed()
     {
         // _callback is set only by a correct answer, so cancelling never opens the gated action.
+        base.PopUpClosed();
         if (_callback != null)
             _callback();
-        base.PopUpClosed();
     }
 
     /// <summary>

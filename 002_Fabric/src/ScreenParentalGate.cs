@@ -125,9 +125,9 @@ public class ScreenParentalGate : BaseScreen
     protected override void PopUpClosed()
     {
         // Only set by a correct code, so closing early skips the gated action.
+        base.PopUpClosed();
         if (_callback != null)
             _callback();
-        base.PopUpClosed();
     }
 
     private void PrepareNumbers()

@@ -129,8 +129,7 @@ namespace Game.Tests
 
 			Press(opener);
 			EnterCode(ReadCode());
-			Assert.False(IsOpen("PARENTAL"));
-			Assert.True(IsOpen("STORE"));
+			Assert.Equal(new[] { "STORE" }, Session.ShownScreens());
 
 			// Closed on a later opening, the gate does not pass on the earlier right code.
 			Press("btnStoreClose");

@@ -302,6 +302,8 @@ namespace Game.Tests
 			// With the seed, the shoal is the first decoration to come in.
 			WaitFor(() => stingRay.GetComponent<Animator>().IsTriggerSet("Swim"), 1f, "the shoal comes in");
 			AssertStillWhilePaused(shoal.transform, stingRay.transform);
+			// A swimming fish keeps the shoal's depth, in front of the sea backdrop.
+			Assert.Equal(shoal.transform.position.z, stingRay.transform.position.z);
 			// The light rays come in front midway through the level.
 			WaitFor(() => rays.transform.position.x < raysX, 10f, "the light rays");
 			AssertStillWhilePaused(rays.transform);

@@ -18,7 +18,7 @@ namespace Game.Tests
 			Run(session);
 			string output = Log.ToString();
 			Assert.Equal(new[] {
-				"SPLASH", "INTRO_ANIMATED", "INTRO", "MAIN_MENU", "OPTIONS", "PARENTAL", "OPTIONS, STORE", "OPTIONS, GENERIC_POPUP", "OPTIONS",
+				"SPLASH", "INTRO_ANIMATED", "INTRO", "MAIN_MENU", "OPTIONS", "PARENTAL", "STORE", "GENERIC_POPUP", "OPTIONS",
 				"MAIN_MENU", "SUBMARINE", "POP_UP_PAUSE", "SUBMARINE", "SUMMARY", "MAIN_MENU"
 			}, Screens(output));
 			// The wrong line is the only one reported, and the session goes on after it.
