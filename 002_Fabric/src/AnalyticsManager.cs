@@ -57,9 +57,9 @@ public class AnalyticsManager : MonoBehaviour
 			return;
 		}
 		
-		// This is the caller's own dictionary, so "EventType" is added to it. Passing it again, or
-		// with its own "EventType" key, makes Add throw.
-		Dictionary<string, string> flurryParams = param;
+		// A copy of the caller's dictionary, so "EventType" is set on it and the caller's own stays
+		// as it was.
+		Dictionary<string, string> flurryParams = param != null ? new Dictionary<string, string>(param) : null;
 		Dictionary<string, object> uaParams = new Dictionary<string, object>();
 		
 		string log = name;
@@ -76,9 +76,9 @@ public class AnalyticsManager : MonoBehaviour
 			flurryParams = new Dictionary<string, string>();
 		}
 		
-		flurryParams.Add("EventType", "Design");
+		flurryParams["EventType"] = "Design";
 		// The UA copy gets its own "EventType", since it is a separate dictionary.
-		uaParams.Add("EventType", "Design");
+		uaParams["EventType"] = "Design";
 		
 		if (m_UseFlurry)
 		{

@@ -79,6 +79,9 @@ public class AnimationManager : MonoBehaviour
             Debug.Log(name);
 
         _animation.Play(_currentAnimation);
+        // A name missing from the Animation list has no state to take the speed.
+        if (_animation[_currentAnimation] == null)
+            return;
         _animation[_currentAnimation].speed = animationSpeed;
 									_currentSpeed = _animation[_currentAnimation].speed;
     }
@@ -91,7 +94,7 @@ public class AnimationManager : MonoBehaviour
             return;
         }
 
-        if (!string.IsNullOrEmpty(_currentAnimation))
+        if (!string.IsNullOrEmpty(_currentAnimation) && _animation[_currentAnimation] != null)
             _animation[_currentAnimation].speed = 0;
     }
 
@@ -104,7 +107,7 @@ public class AnimationManager : MonoBehaviour
             return;
         }
 
-        if (!string.IsNullOrEmpty(_currentAnimation))
+        if (!string.IsNullOrEmpty(_currentAnimation) && _animation[_currentAnimation] != null)
 									_animation[_currentAnimation].speed = _currentSpeed;
     }
 

@@ -60,17 +60,17 @@ public class BFakeIsland : MonoBehaviour
 	public void LoadUserJsonData()
 	{
 		
-		// A missing or bad file is ignored and the defaults are kept; if it fails partway the
-		// reader is not closed.
+		// A missing or bad file is ignored and the defaults are kept; the reader is closed once
+		// read, before the parsing that may fail.
 		try
 		{
 			System.IO.StreamReader streamReader = new System.IO.StreamReader( Application.persistentDataPath + "/timerTest.txt");
 			string jsonString = streamReader.ReadToEnd();
+			streamReader.Close();
 			System.Collections.Generic.Dictionary<string, object> _dic = (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize(jsonString);
 			// MiniJSON gives numbers as long or double, so they are converted through double.
 			GameController.Instance.SetRegionTimer((long)System.Convert.ToDouble(_dic["timer"]));
 			hManager.SetSadness((float)System.Convert.ToDouble(_dic["hR"]));
-			streamReader.Close();
 		}
 		catch
 		{

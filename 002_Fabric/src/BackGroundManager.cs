@@ -103,8 +103,8 @@ public class BackGroundManager : MonoBehaviour {
 			// An item is back in the pool once its right side passes the left edge.
 			if(_decos[i].transform.position.x + _decos[i].GetSizeX() < transform.position.x) {
 				
-				// An item already in the pool is added again each frame it stays left of the edge,
-				// so duplicates build up in the list.
+				// Taking it off puts it back at its start, right of the screen, so it is pooled once
+				// until it is released again.
 				TakeOffDeco(i);
 			}
 			else {
@@ -138,7 +138,7 @@ public class BackGroundManager : MonoBehaviour {
 
     void ReleaseDeco() {
 
-		// Picks any pooled item at random; duplicates make some items more likely to be picked.
+		// Picks any pooled item at random.
 		int _randomDeco = Random.Range(0, _decosOff.Count);
 
 		_timer = 0;

@@ -22,6 +22,7 @@ public class Bar2D : MonoBehaviour {
 	/// </summary>
 	public virtual void Init(float happiness) {
 		_currentValue = happiness;
+		_nextValue = _currentValue;
 		SetBar(_currentValue);
 	}
 
@@ -39,9 +40,8 @@ public class Bar2D : MonoBehaviour {
 			return;
 		}
 
-		// A second call before the animation ends changes the target but keeps the current start
-		// value.
-		_nextValue = _currentValue + value;
+		// A second call before the animation ends adds to the target, from the same start value.
+		_nextValue += value;
 
 		particleManager.AnimateParticles(value, EnableUpdate);
 
@@ -56,7 +56,7 @@ public class Bar2D : MonoBehaviour {
 			return;
 		}
 
-		_nextValue = _currentValue - value;
+		_nextValue -= value;
 
 		EnableUpdate();
 	}
@@ -88,13 +88,14 @@ public class Bar2D : MonoBehaviour {
 			_time = 0.0f;
 			_currentValue = _nextValue;
 			_previousValue = 0;
-			_nextValue = 0;
 			DisableUpdate();
 
 			// Clamping happens only after the animation, so the bar can briefly draw outside the
-			// 0..maxValue range.
+			// 0..maxValue range; it is then redrawn at the clamped value, the next start.
 			CheckMax();
 			CheckMin();
+			_nextValue = _currentValue;
+			SetBar(_currentValue);
 		}
 	}
 

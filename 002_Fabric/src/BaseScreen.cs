@@ -583,6 +583,8 @@ public class BaseScreen : MonoBehaviour
 	/// <param name="canvasTag">Canvas tag.</param>
 	public void ChangeScene(SceneManager.SceneToLoad sceneToLoad, ScreenIds.RESOURCES_SCREENS screenToOpen, System.Object data, LayersAndTags.TAGS canvasTag = LayersAndTags.TAGS.UNTAGGED)
 	{
+		// Disabled before the fade-out, as in GoToScreen, so no second transition starts meanwhile.
+		OnScreenDisable ();
 		_sceneData = new SceneData (sceneToLoad, screenToOpen, data, canvasTag);
 		// The scene load starts only after this screen's fade-out has finished.
 		OnClosingScreen (CloseScreenAndChangeScene);

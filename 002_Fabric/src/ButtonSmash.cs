@@ -39,7 +39,10 @@ public class ButtonSmash : SpecialInput {
             // presses (12) end the input on the next frame.
             if (_internalSmash >= numberTarget)
             {
-                rockEffect.ResetEffect();
+                if(rockEffect != null)
+                {
+                    rockEffect.ResetEffect();
+                }
                 EndInput();
                 return;
             }

@@ -58,12 +58,14 @@ public class HappinessBarM : MonoBehaviour
 	public void UnlockPilars(int qty)
 	{
 		// Unblocked pillars go back to the front empty, and their life is added to both total and
-		// sadness.
+		// sadness. The index moves with the current pillar, which is pushed back one place each.
 		for(int i=qty-1;i>=0;i--)
 		{
 			Pilar pilar = blockedPilars[blockedPilars.Count - 1];
 			blockedPilars.Remove(pilar);
 			pilars.Insert(0, pilar);
+			_pilarIndex++;
+			pilar.Init(OnPilarRecovered,OnPilarExplote,WorkDone);
 			pilar.SetCurrentPilarLife(0);
 			_totalHappiness += pilar.pilarLife;
 			_happinessValue += pilar.pilarLife;

@@ -57,7 +57,8 @@ public class Input3D:MonoBehaviour
         // Reset so smoothing doesn't carry over from the last drag.
         _touchDelta = Vector3.zero;
 
-        touchId = Input.touchCount - 1;
+        // The newest finger is followed by its id; with no touch (the mouse) the id matches none.
+        touchId = Input.touchCount > 0 ? Input.GetTouch(Input.touchCount - 1).fingerId : -1;
         _prevPosition = GetInputTouch(touchId);
 
         OnTouchDown();
@@ -133,9 +134,17 @@ public class Input3D:MonoBehaviour
         return offset;
     }
 
+    /// <summary>
+    /// The position of the finger with this id, or the mouse's when no touch has it.
+    /// </summary>
     private Vector2 GetInputTouch(int touchId)
     {
-        return Input.GetTouch(touchId).position;
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            if (Input.GetTouch(i).fingerId == touchId)
+                return Input.GetTouch(i).position;
+        }
+        return GetEditorMousePosition();
     }
 
     protected Vector2 GetEditorMousePosition()

@@ -414,10 +414,10 @@ public class IslandB : MonoBehaviour
             StreamReader sRead = new StreamReader(Application.persistentDataPath + "/rt.txt");
 
             string jsonString = sRead.ReadToEnd();
+            sRead.Close();
             Dictionary<string, object> TimerJson = (Dictionary<string, object>)Json.Deserialize(jsonString);
             GameController.Instance.SetRegionTimer((long)System.Convert.ToDouble(TimerJson["t"]));
             hManager.SetSadness((float)System.Convert.ToDouble(TimerJson["hR"]));
-            sRead.Close();
         } 
         catch
         {

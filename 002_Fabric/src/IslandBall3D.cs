@@ -219,10 +219,11 @@ public class IslandBall3D : Input3D {
 	/// Called by the camera when it arrives at a region target.
 	/// </summary>
 	public void OverNewRegion () {
+		// Cleared first, so a next step of a straight jump keeps its own travel flag.
+		_isTravelling = false;
 		if(_isGoStraightToRegion){			
 			GoToNextRegion(_iRegionNewIndex);	
 		}
-		_isTravelling = false;
 		if(!iRegion[_iRegionIndex].CheckIfIsUnderFire())
 			CrisisArrow ();
 		else{

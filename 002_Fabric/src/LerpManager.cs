@@ -266,6 +266,8 @@ public class MyLerp : MonoBehaviour
 		_to = to;
 		_timeTakenDuringLerp = time;
 		_callback = callback;
+		// A pooled lerp may still hold the callback of an earlier use with data.
+		_specialCallback = null;
 		_curve = curve;
 		_timeStartedLerping = Time.time;
 		_delay = delay;
@@ -285,6 +287,7 @@ public class MyLerp : MonoBehaviour
 		_timeTakenDuringLerp = time;
 		_specialCallback = callback;
 		_data = data;
+		_callback = null;
 		_curve = curve;
 		_timeStartedLerping = Time.time;
 		_delay = delay;

@@ -123,7 +123,7 @@ public class LocalizationParser
             {
                 // Reports the id attribute of the node's last child to help locate the bad entry
                 // in the file.
-                throw new XmlException("Data is empty or Null. Please check the xml. Last child was " + Node.LastChild.Attributes["id"].Value);
+                throw new XmlException("Data is empty or Null. Please check the xml. Last child was " + Node.LastChild.Attributes?["id"]?.Value);
             }
             else
             {

@@ -75,6 +75,7 @@ public class Obstacle : BaseObstacle
         {
             colliders[j].enabled = true;
         }
+        _collided = false;
         // When a parent object is set, it is reactivated instead of this object.
         if (parentObject != null)
         {

@@ -54,6 +54,8 @@ public class ObstacleGenerator : MonoBehaviour {
     int _index, _currentObstacles;
     bool _generate;
     bool _isTurbo;
+    // The speed ramp running, Accelerate or the turbo's, which a stop ends.
+    Coroutine _ramp;
 
     public event DistanceTraveled distanceTraveledDelegate;
     public delegate void DistanceTraveled(float f);
@@ -188,17 +190,21 @@ public class ObstacleGenerator : MonoBehaviour {
     }
 
     public void StopScrolling(bool forceStop, Action _callback) {
+        // A ramp still running would fight the deceleration.
+        if (_ramp != null) {
+            StopCoroutine(_ramp);
+        }
         StartCoroutine(Decelerate(forceStop, _callback));
     }
 
     public void StartScrolling() {
-        StartCoroutine(Accelerate());
+        _ramp = StartCoroutine(Accelerate());
     }
 
     public void StartTurboSpeed() {
         Debug.Log("START TURBO!!!..." );
         _isTurbo = true;
-        StartCoroutine(AccelerateTurbo());
+        _ramp = StartCoroutine(AccelerateTurbo());
     }
 
     public void EndTurboSpeed() {

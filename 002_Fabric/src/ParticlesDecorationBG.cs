@@ -30,6 +30,7 @@ public class ParticlesDecorationBG : DecorationBG {
 		}
 		else
 		{
+			_particle.Stop();
 			_particle.Clear();
 		}
 		

@@ -51,7 +51,7 @@ public class Pilar : MonoBehaviour
 
         UpdateGraphics();
 
-        if (_currentPilarLife > pilarLife)
+        if (_currentPilarLife >= pilarLife)
         {
             // Without cap, reaching full health fires the recovered callback; with cap it only
             // clamps silently.

@@ -27,7 +27,8 @@ public class RegionEffects: MonoBehaviour
     /// </summary>
     public void SetSelected()
     {
-        underAttackShader.Deactivate();
+        if (underAttackShader != null)
+            underAttackShader.Deactivate();
         selectedShader.Activate();
         highlightFX.HighLightArea(true);
     }

@@ -78,6 +78,7 @@ public class SceneManager
 		m_NextSceneName = StringEnum.GetStringValue (sceneToLoad);
 		m_LoadStage = LoadingStage.LOAD_INIT;
 		_sceneData = new SceneData (sceneToLoad, ScreenIds.RESOURCES_SCREENS.NULL, null, LayersAndTags.TAGS.UNTAGGED); 
+		_callback = null;
 		StartLoadingScene ();
 	}
 
@@ -87,6 +88,7 @@ public class SceneManager
 		m_LoadStage = LoadingStage.LOAD_INIT;
 		_screenToOpen = screenToOpen;
 		_sceneData = new SceneData (sceneToLoad, screenToOpen, null, LayersAndTags.TAGS.UNTAGGED); 
+		_callback = null;
 		StartLoadingScene ();
 	}
 
@@ -129,6 +131,7 @@ public class SceneManager
 		_screenToOpen = data.screenToOpen;
 		_data = data.data;
 		_sceneData = data;
+		_callback = null;
 		StartLoadingScene ();
 	}
 	#endregion Loader parameters available
@@ -205,8 +208,9 @@ public class SceneManager
 				if (!m_AsyncOp.allowSceneActivation 
 					&& m_AsyncOp.progress >= 0.9f
 					&& _callback != null) {
-					//Calling event to change any state
+					//Calling event to change any state, once: the scene stays held until LaunchLoadedScene
 					_callback();
+					_callback = null;
 				}
 
 				//Check if finishes loading the target level

@@ -38,13 +38,15 @@ public class StateMoving : State {
 	public override void ResumeState ()
 	{
 		_isPaused = false;
-		movement.Resume();
+		if (movement != null)
+			movement.Resume();
 	}
 
 	public virtual void PauseState()
 	{
 		_isPaused = true;
-		movement.Pause();
+		if (movement != null)
+			movement.Pause();
 	}
 
 	public override void EndState ()

@@ -121,9 +121,11 @@ public class TutoManager : MonoBehaviour
 
                 tutoView.HideTutoHint();
             }
-            // Asks for the next step, which shows only if it is now at the head of the order.
+            // Asks for the next step, which shows only if it is now at the head of the order. The
+            // end is checked on the step just done, as showing the next one replaces _currentTuto.
+            TutoHint doneTuto = _currentTuto;
             ShowHint(_currentTuto.nextTutoID);
-            if (_currentTuto.IsTheLastHint())
+            if (doneTuto.IsTheLastHint())
             {
                 TutoEnd();
             }

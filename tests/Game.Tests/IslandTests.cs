@@ -73,6 +73,10 @@ namespace Game.Tests
 			Assert.Same(Region(2), IslandB.instance._selectedRegion);
 			Assert.True(IslandB.instance.screenMainMenu.inConstructionGraphic.activeSelf);
 			Assert.False(IslandB.instance.screenMainMenu.blockGraphic.activeSelf);
+			// A game's happiness fills the pillar broken before the purchase, then the unlocked one.
+			IslandB.instance.AddHappiness(20, Vector3.zero);
+			Wait(1.5f);
+			Assert.All(bar.pilars, p => Assert.Equal(p.pilarLife, p.CurrentPilarLife));
 
 			NewProcess();
 			StartIsland();
@@ -266,6 +270,10 @@ namespace Game.Tests
 			StartIsland();
 			IslandMonster monster = Region(1).islandMonster;
 			Assert.True(monster.aManager._animator.IsTriggerSet(monster.attackingAnimation));
+			// A happiness particle flies to the bar on a pooled lerp, which the monster's moves reuse.
+			ParticleManager flying = IslandB.instance.hManager.particleManager;
+			IslandB.instance.AddHappiness(1, Vector3.zero);
+			Wait(2f);
 
 			Do(Tap(Monster));
 			Wait(0.6f);
@@ -285,6 +293,8 @@ namespace Game.Tests
 			Wait(0.6f);
 			Assert.Equal(monster.finalPaths[1].position, monster.transform.position);
 			Assert.Equal(3, GameController.Instance.UserAnalytics.monsterTouched);
+			// The particle came back to its pool once, not again with each move.
+			Assert.Equal(flying.particles.Count, flying.inactiveParticles.Count);
 			NoInputErrors();
 		}
 

@@ -144,6 +144,17 @@ namespace Game.Tests
 			Assert.True(Level.input.GetEnableInput());
 			// Put away past the screen, the broken cactus takes hits and taps again.
 			WaitFor(() => plant.GetComponent<Collider>().enabled, 5f, "the cactus made whole");
+
+			// Stopped while a turbo still speeds it up, the level slows down to a halt.
+			Generator.StartTurboSpeed();
+			Wait(0.5f);
+			bool stopped = false;
+			Generator.StopScrolling(false, () => stopped = true);
+			float atStop = Generator.GetSpeedMultiplier();
+			Wait(0.5f);
+			Assert.True(Generator.GetSpeedMultiplier() < atStop, "slowing from " + atStop);
+			WaitFor(() => stopped, 10f, "the halt");
+			Assert.Equal(0f, Generator.GetSpeedMultiplier());
 		}
 
 		[Fact]
@@ -242,6 +253,17 @@ namespace Game.Tests
 			WaitFor(() => Session.ShownScreens().Contains("SUMMARY"), 3f, "the summary");
 			Assert.Equal(new Vector3(16f, 0f, 0f), Runner.transform.position);
 			AssertSummary(Runner.coins, false);
+		}
+
+		[Fact]
+		public void TheRockSlide_WithoutARockEffect_StillEndsTheLevelOnceFull()
+		{
+			Launch("DESERT", false);
+			WaitForStart();
+			WaitForRocks();
+			Rocks.GetComponent<ButtonSmash>().rockEffect = null;
+			Do(TapRocks, TapRocks, TapRocks, TapRocks, TapRocks, TapRocks);
+			WaitFor(() => Runner.stateManager.GetCurrentState is StateDesertEnding, 1f, "the buggy's ending");
 		}
 
 		[Fact]
@@ -347,11 +369,15 @@ namespace Game.Tests
 			Assert.True(boardIn.time > 0f);
 		}
 
-		[Fact]
-		public void TheFirstGamesTutorial_GuidesTheSwipesWithItsCoins_ThenTheGeneratorTakesOver()
+		/// <summary>The tutorial ends with its Final step, or with the step flagged as its last hint.</summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void TheFirstGamesTutorial_GuidesTheSwipesWithItsCoins_ThenTheGeneratorTakesOver(bool swipeDownIsTheLastHint)
 		{
 			Launch("SUBMARINE", false, true);
 			WaitForStart();
+			UnityEngine.Object.FindObjectOfType<TutoManager>().GetComponents<TutoHint>().Single(h => h.myTutoID == TutoEnum.SwipeDown)._isTheLastHint = swipeDownIsTheLastHint;
 			ScreenTuto view = UnityEngine.Object.FindObjectOfType<ScreenTuto>();
 			TutoObstaclesManager tutoCoins = UnityEngine.Object.FindObjectOfType<TutoObstaclesManager>();
 			Assert.True(view.myAnimator.IsTriggerSet("SwipeUp"));

@@ -115,6 +115,23 @@ namespace Game.Tests
 			Assert.All(vignettes, v => Assert.True(v.IsTriggerSet("Play")));
 			Assert.DoesNotContain("screen_intro_skip", Log.ToString());
 		}
+
+		[Fact]
+		public void ALoadWithACallback_CallsItOnce_IsHeldUntilLaunched_AndTheNextLoadGoesOnByItself()
+		{
+			StartToIntro();
+			SceneManager scenes = GameController.Instance.sceneManager;
+			int called = 0;
+			scenes.Load(SceneManager.SceneToLoad.ISLAND_MAINS, ScreenIds.RESOURCES_SCREENS.MAIN_MENU, null, () => called++);
+			Session.Frames(300);
+			Assert.Equal(1, called);
+			Assert.Equal("Intro", Player.ActiveScene);
+			scenes.LaunchLoadedScene();
+			RunUntil(() => Shown("MAIN_MENU"));
+			scenes.Load(SceneManager.SceneToLoad.INTRO_ANIMATED, ScreenIds.RESOURCES_SCREENS.INTRO_ANIMATED);
+			RunUntil(() => Shown("INTRO_ANIMATED"));
+			Assert.Equal(1, called);
+		}
 		#endregion Start
 
 		#region Localisation
@@ -160,6 +177,18 @@ namespace Game.Tests
 			Session.Execute("quit");
 			Assert.DoesNotContain("user_analytics", Log.ToString());
 			Assert.DoesNotContain("Flurry", Log.ToString());
+		}
+
+		/// <summary>The caller's parameters stay its own, so the same ones can be sent again.</summary>
+		[Fact]
+		public void Analytics_TheSameParametersSentTwice_GoOutTwice_AndStayAsTheyWere()
+		{
+			AnalyticsManager.Instance.Initialize();
+			Dictionary<string, string> parameters = new Dictionary<string, string> { { "Qty", "0" } };
+			AnalyticsManager.Instance.LogCustomEvent("screen_parental_wrongCaptcha", parameters);
+			AnalyticsManager.Instance.LogCustomEvent("screen_parental_wrongCaptcha", parameters);
+			Assert.Equal(2, Log.ToString().Split("Flurry: event screen_parental_wrongCaptcha {Qty=0, EventType=Design}").Length - 1);
+			Assert.Equal(new[] { "Qty" }, parameters.Keys);
 		}
 		#endregion Analytics
 

@@ -42,7 +42,7 @@ namespace MGUILib{
 				// A newly added component starts enabled, so both branches leave the prefab
 				// pickable.
 				if(fsb == null)
-					_gameObjectReference.AddComponent<ForceSelectionbase>();
+					fsb = _gameObjectReference.AddComponent<ForceSelectionbase>();
 				else
 					fsb.Enable();
 				
@@ -89,8 +89,9 @@ namespace MGUILib{
 		public bool isBlocked{
 			get{ 
 				// Reads the cached component from the last set or show call, not a fresh lookup.
+				// An enabled component leaves the prefab pickable, so it is blocked only when disabled.
 				if(fsb)
-					return fsb.IsEnable;
+					return !fsb.IsEnable;
 				return true;
 			}
 		}
