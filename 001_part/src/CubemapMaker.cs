@@ -1,10 +1,6 @@
 using System;
 using UnityEngine;
 
-#pragma warning disable 168
-#pragma warning disable 219
-
-
 [Serializable]
 public class CubemapMaker : MonoBehaviour {
     
