@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class AlphaWaves : MonoBehaviour {
 
-	private Renderer _myColor;
+	private Renderer _myRenderer;
 	private Color _color;
 	public AnimationCurve curve;
 
 	void Awake () {
 
-		_myColor = gameObject.GetComponent<Renderer>();
-		_color = _myColor.material.color;
+		_myRenderer = gameObject.GetComponent<Renderer>();
+		_color = _myRenderer.material.color;
 
 	}
 	
@@ -19,7 +19,7 @@ public class AlphaWaves : MonoBehaviour {
 		// Alpha follows the curve as the scale shrinks below 1. For example, a scale of 0.9
 		// evaluates the curve at 1.
 		_color.a = curve.Evaluate( ( 1 - transform.localScale.x ) * 10 );
-		_myColor.material.color = _color;
+		_myRenderer.material.color = _color;
 		
 	}
 }

@@ -10,7 +10,7 @@ public class AnimationCallback : MonoBehaviour
 	public string animationInName = string.Empty;
 	public string animationOutName = string.Empty;
 
-	private Action _onEdnded;
+	private Action _onEnded;
 
 	private AnimationEvent _eventIn;
 	private AnimationEvent _eventOut;
@@ -24,7 +24,7 @@ public class AnimationCallback : MonoBehaviour
 
 	public void PlayFadeIn(Action onEnded)
 	{
-		_onEdnded = onEnded;
+		_onEnded = onEnded;
 		if(animationInName == "defaultIn")
 		{
 			Debug.Log("In animation is called defaultIn. Remember to change it to the screen animation name");
@@ -62,7 +62,7 @@ public class AnimationCallback : MonoBehaviour
 
 	public void PlayFadeOut(Action onEnded)
 	{
-		_onEdnded = onEnded;
+		_onEnded = onEnded;
 		if(animationOutName == "defaultOut")
 		{
 			Debug.Log("Out animation is called defaultOut. Remember to change it to the screen animation name");
@@ -100,14 +100,14 @@ public class AnimationCallback : MonoBehaviour
 
 	public void PlayAnimation(string animationName, Action onEnded = null)
 	{
-		_onEdnded = onEnded;
+		_onEnded = onEnded;
 		AnimationClip animation = animationComponent.GetClip(animationName);
 		if(animation == null)
 		{
 			Debug.Log("Clip ["+animationName+"] is not in the Animation list. Please Drag and drop an animation with that name");
-			if(_onEdnded != null)
+			if(_onEnded != null)
 			{
-				_onEdnded();
+				_onEnded();
 			}
 			return;
 		}
@@ -137,9 +137,9 @@ public class AnimationCallback : MonoBehaviour
 	public void OnAnimationEnded()
 	{
 		_currentAnimation = string.Empty;
-		if(_onEdnded!= null)
+		if(_onEnded!= null)
 		{
-			_onEdnded();
+			_onEnded();
 		}
 	}
 

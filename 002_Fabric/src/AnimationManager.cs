@@ -16,7 +16,7 @@ public class AnimationManager : MonoBehaviour
     private Animation _animation;
     private string _currentAnimation;
     private AnimationEvent _eventCustom;
-    private Action _onEdnded;
+    private Action _onEnded;
     public Animator _animator;
 									/// <summary>
 									/// Last speed set on a legacy clip, restored by Resume after
@@ -131,7 +131,7 @@ public class AnimationManager : MonoBehaviour
     {
         ResetTrigger();
         _currentAnimation = animationName;
-        _onEdnded = onEnded;
+        _onEnded = onEnded;
 
         AnimationClip clip = _animation.GetClip(animationName);
         if (clip == null)
@@ -171,8 +171,8 @@ public class AnimationManager : MonoBehaviour
     /// </summary>
     public void OnAnimationEnded()
     {
-        if (_onEdnded != null)
-            _onEdnded();
+        if (_onEnded != null)
+            _onEnded();
     }
 
     #endregion

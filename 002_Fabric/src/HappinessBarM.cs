@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 /// <summary>
-/// _happinessValue holds sadness, from 0 to the sum of pillar lives; it fills the pillars in order
+/// _sadness runs from 0 to the sum of pillar lives; it fills the pillars in order
 /// and breaks them one by one.
 /// </summary>
 public class HappinessBarM : MonoBehaviour 
@@ -14,7 +14,7 @@ public class HappinessBarM : MonoBehaviour
 	private int _pilarIndex;
 	private Pilar _currentPilar;
 	private System.Action _exploteRegionCallback;
-	private float _happinessValue;
+	private float _sadness;
 	private float _totalHappiness;
 	private bool _working;
 	private List<System.Action> _stack;
@@ -68,7 +68,7 @@ public class HappinessBarM : MonoBehaviour
 			pilar.Init(OnPilarRecovered,OnPilarExplote,WorkDone);
 			pilar.SetCurrentPilarLife(0);
 			_totalHappiness += pilar.pilarLife;
-			_happinessValue += pilar.pilarLife;
+			_sadness += pilar.pilarLife;
 		}
 	}
 
@@ -85,14 +85,14 @@ public class HappinessBarM : MonoBehaviour
 	public void SetSadness(float sad)
 	{
 		DebugUtils.Log ("Setting Sadness: " + sad);
-		_happinessValue = sad;
+		_sadness = sad;
 	}
 
 	public float GetSadness
 	{
 		get
 		{
-			return _happinessValue;
+			return _sadness;
 		}
 	}
 
@@ -105,12 +105,12 @@ public class HappinessBarM : MonoBehaviour
 		// For example, 5 lapses at a leak of 2 add 10 sadness.
 		float h = crisisTimes * leakingHappiness;
 		DebugUtils.Log ("Sadness lapsed: " + h);
-		_happinessValue += h;
-		if(_happinessValue > _totalHappiness)
+		_sadness += h;
+		if(_sadness > _totalHappiness)
 		{
-			_happinessValue = _totalHappiness;
+			_sadness = _totalHappiness;
 		}
-		h = _happinessValue;
+		h = _sadness;
 		for(int i=0,len=pilars.Count;i<len;i++)
 		{
 			if(h > 0)
@@ -167,10 +167,10 @@ public class HappinessBarM : MonoBehaviour
 		if(!_working)
 		{
 			// Sadness goes down at once and is clamped at 0; the pillar animation follows.
-			_happinessValue -= amount;
-			if(_happinessValue < 0)
+			_sadness -= amount;
+			if(_sadness < 0)
 			{
-				_happinessValue = 0;
+				_sadness = 0;
 			}
 			regionTimer.PauseTimer();
 			_working = true;
@@ -185,10 +185,10 @@ public class HappinessBarM : MonoBehaviour
 
 	public void Remove(float amount)
 	{
-		_happinessValue += amount;
-		if(_happinessValue > _totalHappiness)
+		_sadness += amount;
+		if(_sadness > _totalHappiness)
 		{
-			_happinessValue = _totalHappiness;
+			_sadness = _totalHappiness;
 		}
 		// Sadness still grows after every pillar has broken, but nothing is animated.
 		if(_currentPilar == null)
@@ -302,7 +302,7 @@ public class HappinessBarM : MonoBehaviour
 	{
 		get
 		{
-			return _happinessValue;
+			return _sadness;
 		}
 	}
 

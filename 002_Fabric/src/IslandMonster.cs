@@ -18,7 +18,7 @@ public class IslandMonster : MonoBehaviour
 	public AnimationManager aManager;
 	private float _timer;
 	private bool _onTransition = false;
-	private int _tapsToHide = 0;
+	private int _tapCount = 0;
 	private bool _attacking = false;
 	private void Awake()
 	{
@@ -80,7 +80,7 @@ public class IslandMonster : MonoBehaviour
 		GameController.Instance.UserAnalytics.monsterTouched++;
 		// The collider stays off during the move, so taps cannot queue up.
 		collider.enabled = false;
-		_tapsToHide ++;	
+		_tapCount ++;	
 		_attacking = false;
 		aManager.PlayTrigger(movementAnimation);
 		_onTransition = true;
@@ -88,13 +88,13 @@ public class IslandMonster : MonoBehaviour
 		{
 			// Finite monsters move tapsToHide - 1 times, then take finalPaths to the cave and
 			// reset the count.
-			if(_tapsToHide < tapsToHide)
+			if(_tapCount < tapsToHide)
 			{
 				movement.MoveToNextPosition(MovementEnd);
 			}
 			else
 			{
-				_tapsToHide = 0;
+				_tapCount = 0;
 				movement.MoveToPosition(finalPaths,MonsterInCave);
 			}
 		}

@@ -420,7 +420,7 @@ public class MyLerpValue : MonoBehaviour
 	Action<float> _onLerpUpdate;
 	Action _onLerpFinished;
 
-	float _percent;
+	float _value;
 	float timeSinceStarted;
 	float _timeTakenDuringLerp;
 
@@ -438,11 +438,10 @@ public class MyLerpValue : MonoBehaviour
 		timeSinceStarted += Time.deltaTime;
 		float _percentageComplete = Mathf.Clamp01 (timeSinceStarted / _timeTakenDuringLerp);
 		
-		// _percent holds the interpolated value, not a fraction.
-		_percent = Mathf.Lerp (_valueFrom, _valueTo, _percentageComplete);
+		_value = Mathf.Lerp (_valueFrom, _valueTo, _percentageComplete);
 		
 		if(_onLerpUpdate!=null)
-			_onLerpUpdate(_percent);
+			_onLerpUpdate(_value);
 		
 		if (_percentageComplete >= 1.0f)
 		{

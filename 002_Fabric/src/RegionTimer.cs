@@ -69,10 +69,10 @@ public class RegionTimer : MonoBehaviour
 
     public int CheckTimeLapsed()
     {
-        float daysRemaining = GameController.Instance.GetRegionSavedTimer();
+        float secondsLapsed = GameController.Instance.GetRegionSavedTimer();
         // Example: 250 saved seconds with secondsForCrisis 100 gives 2.5, floored to 2 crises.
-        float numberOfTimesOfCrisis = daysRemaining / secondsForCrisis;
-        DebugUtils.Log("Seconds Lapsed (Seconds): " + daysRemaining);
+        float numberOfTimesOfCrisis = secondsLapsed / secondsForCrisis;
+        DebugUtils.Log("Seconds Lapsed (Seconds): " + secondsLapsed);
         DebugUtils.Log("Times of Crisis: " + (int)numberOfTimesOfCrisis);
         return (int)Math.Floor(numberOfTimesOfCrisis);
     }

@@ -9,7 +9,7 @@ public class WarningArrow : Input3D
 
 	public bool inLeftCorner = false;
     Vector3 _pos;
-    Vector3 vec3;
+    Vector3 _screenPos;
     float camHeight;
     string _regionName;
 
@@ -40,8 +40,8 @@ public class WarningArrow : Input3D
         {
             _pos = new Vector3(0.1f, normalizedY, this.transform.position.z - cameraInvolved.transform.position.z);
         }
-        vec3 = cameraInvolved.ViewportToScreenPoint(_pos);
-        _pos = cameraInvolved.ScreenToWorldPoint(vec3);
+        _screenPos = cameraInvolved.ViewportToScreenPoint(_pos);
+        _pos = cameraInvolved.ScreenToWorldPoint(_screenPos);
         this.transform.position = _pos;
 
         myRegionRend.material.SetTexture("_MainTex", iReg.GetRegionMonsterTexture());

@@ -26,7 +26,7 @@ public class ZoomWheel3D : Input3D
     public bool _isZooming = false;
 
     int _zoomStart, _zoomStartLastPos = 1, _zoomEnd = 1;
-    float _zoomTimer;
+    float _zoomValue;
 
     public delegate void OnZoom_Event(bool lockd);
     public event OnZoom_Event zoomDelegate;
@@ -45,7 +45,7 @@ public class ZoomWheel3D : Input3D
             // Swiping down gives a start of 1 and an end of 0, swiping up the reverse.
             _zoomStart = _initialInput > GetEditorMousePosition().y ? 1 : 0;
             _zoomEnd = 1 - _zoomStart;
-            _zoomTimer = 0;
+            _zoomValue = 0;
 
             // A swipe in the same direction as the previous one is ignored, so each zoom level is
             // entered only once.
@@ -75,10 +75,10 @@ public class ZoomWheel3D : Input3D
 
     void OnZooming(float f)
     {
-        _zoomTimer = f;
-        this.cameraZoom.ZoomIt(_zoomTimer);
+        _zoomValue = f;
+        this.cameraZoom.ZoomIt(_zoomValue);
         // The wheel turns 120 degrees across the full zoom range.
-        objectToRotate.transform.eulerAngles = new Vector3(objectToRotate.transform.eulerAngles.x, objectToRotate.transform.eulerAngles.y, _zoomTimer * 120);
+        objectToRotate.transform.eulerAngles = new Vector3(objectToRotate.transform.eulerAngles.x, objectToRotate.transform.eulerAngles.y, _zoomValue * 120);
     }
 
     void OnZoomEnd()
