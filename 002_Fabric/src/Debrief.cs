@@ -19,20 +19,20 @@ public class Debrief : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// b selects the boss or non-boss layout for each item and which animation clip plays.
+	/// withBoss selects the boss or non-boss layout for each item and which animation clip plays.
 	/// </summary>
-	public void InitDebrief(bool b, SummaryData _data) {
+	public void InitDebrief(bool withBoss, SummaryData _data) {
         ok.SetData(_data);
         _sumData = _data;
         int _const = debriefItems.Length;
 
         foreach(DebriefItems d in debriefItems) {
 
-            d.Init(b);
+            d.Init(withBoss);
         }
 
         //Play Parts of Animations
-        if(b) {
+        if(withBoss) {
 
             _anim.Play(DebWithBoss);
             

@@ -138,9 +138,9 @@ public class ObstacleGenerator : MonoBehaviour {
 
         // The viewport x of 1 is the right screen edge, and z is the negated camera z, which is
         // the distance to the z = 0 plane when the camera sits at negative z.
-        Vector3 worldPosition = new Vector3(1, 0, c.transform.position.z * -1);
-        Vector3 viewportPosition = c.ViewportToScreenPoint(worldPosition);
-        Vector3 worldPos = c.ScreenToWorldPoint(viewportPosition);
+        Vector3 viewportPoint = new Vector3(1, 0, c.transform.position.z * -1);
+        Vector3 screenPoint = c.ViewportToScreenPoint(viewportPoint);
+        Vector3 worldPos = c.ScreenToWorldPoint(screenPoint);
 
         return worldPos.x;
     }
@@ -152,9 +152,9 @@ public class ObstacleGenerator : MonoBehaviour {
         }
 
         // The viewport x of 0 is the left screen edge on the z = 0 plane.
-        Vector3 worldPosition = new Vector3(0, 0, c.transform.position.z * -1);
-        Vector3 viewportPosition = c.ViewportToScreenPoint(worldPosition);
-        Vector3 worldPos = c.ScreenToWorldPoint(viewportPosition);
+        Vector3 viewportPoint = new Vector3(0, 0, c.transform.position.z * -1);
+        Vector3 screenPoint = c.ViewportToScreenPoint(viewportPoint);
+        Vector3 worldPos = c.ScreenToWorldPoint(screenPoint);
 
         return worldPos.x;
     }

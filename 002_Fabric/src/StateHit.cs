@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class StateHit : State {
 
-	private MeshRenderer[] _renderes;
-	private SkinnedMeshRenderer[] _skinnedMenderes;
+	private MeshRenderer[] _renderers;
+	private SkinnedMeshRenderer[] _skinnedRenderers;
 	private float _intervals;
 	private bool _showRenderer;
 
@@ -11,8 +11,8 @@ public class StateHit : State {
 
     protected override void Initialize ()
 	{
-		_renderes = _player.GetComponentsInChildren<MeshRenderer>();
-		_skinnedMenderes = _player.GetComponentsInChildren<SkinnedMeshRenderer>();
+		_renderers = _player.GetComponentsInChildren<MeshRenderer>();
+		_skinnedRenderers = _player.GetComponentsInChildren<SkinnedMeshRenderer>();
 	}
 
 	public override void StartState (object data)
@@ -53,14 +53,14 @@ public class StateHit : State {
 	{
 		_showRenderer = !_showRenderer;
 
-		for (int i = 0; i < _renderes.Length; i++)
+		for (int i = 0; i < _renderers.Length; i++)
 		{
-			_renderes[i].enabled = enable;
+			_renderers[i].enabled = enable;
 			// Skinned renderers are toggled inside the mesh loop, so only as many as there are
 			// mesh renderers are reached.
-			if(i < _skinnedMenderes.Length)
+			if(i < _skinnedRenderers.Length)
 			{
-				_skinnedMenderes[i].enabled = enable;
+				_skinnedRenderers[i].enabled = enable;
 			}
 		}
 	}

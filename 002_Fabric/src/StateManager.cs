@@ -15,7 +15,7 @@ public class StateManager : MonoBehaviour {
 		// AddRange appends, so calling Initialize twice lists each state twice.
 		states.AddRange(tempArray);
 
-		for (int i = states.Count, j = 0; j < i; j++)
+		for (int count = states.Count, j = 0; j < count; j++)
 		{
 			states[j].Initialize(pReference);
 		}
@@ -127,7 +127,7 @@ public class StateManager : MonoBehaviour {
 
 	public T GetState<T>() where T : State
 	{
-		for (int i = states.Count, j = 0; j < i; j++)
+		for (int count = states.Count, j = 0; j < count; j++)
 		{
 			if(states[j] is T)
 			{
