@@ -63,11 +63,11 @@ public class LocalizationParser
             {
                 if (child.Name == "Localization")
                 {
-                    foreach (XmlNode level in child.ChildNodes)
+                    foreach (XmlNode node in child.ChildNodes)
                     {
-                        if (level.Name == "Text")
+                        if (node.Name == "Text")
                         {
-                            ParseDic(level);
+                            ParseDic(node);
                         }
                     }
                 }
@@ -103,12 +103,12 @@ public class LocalizationParser
     /// <param name="key">Key to find in Node</param>
     private string CheckData(XmlNode Node, string key)
     {
-        XmlAttribute node;
+        XmlAttribute attribute;
         // Present but empty attributes and absent ones both throw, so no language ever stores an
         // empty text.
-        if ((node = Node.Attributes[key]) != null)
+        if ((attribute = Node.Attributes[key]) != null)
         {
-            if (node.Value != string.Empty)
+            if (attribute.Value != string.Empty)
             {
                 return Node.Attributes[key].Value;
             }

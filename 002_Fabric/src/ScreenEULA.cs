@@ -79,20 +79,20 @@ public class ScreenEULA : BaseScreen
     /// </summary>
     private bool NextExist()
     {
-        string text = string.Empty;
+        string path = string.Empty;
         if (Application.platform == RuntimePlatform.Android)
         {
-            text = "EULA/Google/googleEULA_" + (this.index + 1).ToString();
+            path = "EULA/Google/googleEULA_" + (this.index + 1).ToString();
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            text = "EULA/iOS/iosEULA_" + (this.index + 1).ToString();
+            path = "EULA/iOS/iosEULA_" + (this.index + 1).ToString();
         }
         else
         {
-            text = "EULA/Google/googleEULA_" + (this.index + 1).ToString();
+            path = "EULA/Google/googleEULA_" + (this.index + 1).ToString();
         }
-        TextAsset textAsset = Resources.Load(text) as TextAsset;
+        TextAsset textAsset = Resources.Load(path) as TextAsset;
         return !(textAsset == null);
     }
 
@@ -102,20 +102,20 @@ public class ScreenEULA : BaseScreen
     /// </summary>
     private bool PrevExist()
     {
-        string text = string.Empty;
+        string path = string.Empty;
         if (Application.platform == RuntimePlatform.Android)
         {
-            text = "EULA/Google/googleEULA_" + (this.index - 1).ToString();
+            path = "EULA/Google/googleEULA_" + (this.index - 1).ToString();
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            text = "EULA/iOS/iosEULA_" + (this.index - 1).ToString();
+            path = "EULA/iOS/iosEULA_" + (this.index - 1).ToString();
         }
         else
         {
-            text = "EULA/Google/googleEULA_" + (this.index - 1).ToString();
+            path = "EULA/Google/googleEULA_" + (this.index - 1).ToString();
         }
-        TextAsset textAsset = Resources.Load(text) as TextAsset;
+        TextAsset textAsset = Resources.Load(path) as TextAsset;
         return !(textAsset == null);
     }
 
@@ -125,20 +125,20 @@ public class ScreenEULA : BaseScreen
     /// </summary>
     private string GetText(int page)
     {
-        string text = string.Empty;
+        string path = string.Empty;
         if (Application.platform == RuntimePlatform.Android)
         {
-            text = "EULA/Google/googleEULA_" + page.ToString();
+            path = "EULA/Google/googleEULA_" + page.ToString();
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            text = "EULA/iOS/iosEULA_" + page.ToString();
+            path = "EULA/iOS/iosEULA_" + page.ToString();
         }
         else
         {
-            text = "EULA/Google/googleEULA_" + page.ToString();
+            path = "EULA/Google/googleEULA_" + page.ToString();
         }
-        TextAsset textAsset = Resources.Load(text) as TextAsset;
+        TextAsset textAsset = Resources.Load(path) as TextAsset;
         string text2 = textAsset.text;
         return text2;
     }

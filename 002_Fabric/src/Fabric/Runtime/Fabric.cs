@@ -16,16 +16,16 @@ namespace Fabric.Runtime
 
 		public static void Initialize()
 		{
-			string text = impl.Initialize();
-			if (String.IsNullOrEmpty(text)) {
+			string kitList = impl.Initialize();
+			if (String.IsNullOrEmpty(kitList)) {
 				return;
 			}
 
 			// The native side returns a comma-separated list of "Class.Method" entries. A null or
 			// empty string means there are no kits to start.
-			string[] classes = text.Split(new char[] {','});
-			foreach (string cl in classes) {
-				Initialize(cl);
+			string[] kitMethods = kitList.Split(new char[] {','});
+			foreach (string kitMethod in kitMethods) {
+				Initialize(kitMethod);
 			}
 		}
 
