@@ -160,12 +160,11 @@ public class AnalyticsManager : MonoBehaviour
 		}
 		if (m_UseUA)
 		{
-			string id = errorId;
 			Dictionary<string, string> parameters = new Dictionary<string, string>();
 			parameters.Add("msg", errorMsg);
 			// When UA is on, target must be non-null, or ToString throws.
 			parameters.Add("target", target.ToString());
-			LogCustomEvent(id, parameters);
+			LogCustomEvent(errorId, parameters);
 		}
 	}
 }

@@ -39,7 +39,6 @@ public class AnchorMultiResolution : MonoBehaviour
             vec = new Vector3(1f, 0f, camera.transform.position.z * -1);
         }
 		Vector3 tempScreen = camera.ViewportToScreenPoint(vec);
-		Vector3 tempWorld = camera.ScreenToWorldPoint(tempScreen); 
-        transform.position = tempWorld;
+        transform.position = camera.ScreenToWorldPoint(tempScreen);
     }
 }

@@ -66,8 +66,7 @@ public class ColorShaderEffect : ShaderEffects
 
     public override void ForceColor(Color color, float alpha = 1)
     {
-        Color temp = new Color(color.r, color.g, color.b, alpha);
-        ChangeRendererColor(temp);
+        ChangeRendererColor(new Color(color.r, color.g, color.b, alpha));
     }
 
     //Tween to other color

@@ -24,7 +24,6 @@ public class Debrief : MonoBehaviour {
 	public void InitDebrief(bool withBoss, SummaryData _data) {
         ok.SetData(_data);
         _sumData = _data;
-        int _const = debriefItems.Length;
 
         foreach(DebriefItems d in debriefItems) {
 

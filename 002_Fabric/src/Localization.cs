@@ -99,8 +99,7 @@ public class Localization
             return "[TextNotFound]";
         }
         string finalText = temp[key];
-        string textReplaced = finalText.Replace(toReplaceKey, val);
-        return textReplaced;
+        return finalText.Replace(toReplaceKey, val);
     }
 
     /// <summary>
@@ -143,8 +142,7 @@ public class Localization
         {
             return 0;
         }
-        string tempString = temp[key];
-        return System.Convert.ToInt32(tempString);
+        return System.Convert.ToInt32(temp[key]);
     }
 
     /// <summary>

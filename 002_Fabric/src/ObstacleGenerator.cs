@@ -404,10 +404,7 @@ public class ObstacleGenerator : MonoBehaviour {
     }
 
     List<ObstacleGroup> FilterCoinsObstacles(bool useBoos, List<ObstacleGroup> difficultList) {
-        List<ObstacleGroup> list = new List<ObstacleGroup>();
-        list = difficultList;
-
-        return list;
+        return difficultList;
     }
 
     public int LevelTotalCoins {

@@ -70,8 +70,7 @@ public class ParticleManager : MonoBehaviour
         Vector2 viewportPosition = Camera.main.WorldToViewportPoint(particlePosition.position);
         // Maps a 0..1 viewport point to canvas coordinates centred on the canvas, for example x
         // 0.75 on a 1000 wide canvas gives 250.
-        Vector2 temp = new Vector2(viewportPosition.x * canvasRect.sizeDelta.x - canvasRect.sizeDelta.x * 0.5f, viewportPosition.y * canvasRect.sizeDelta.y - canvasRect.sizeDelta.y * 0.5f);
-        particlesRect.anchoredPosition = temp;
+        particlesRect.anchoredPosition = new Vector2(viewportPosition.x * canvasRect.sizeDelta.x - canvasRect.sizeDelta.x * 0.5f, viewportPosition.y * canvasRect.sizeDelta.y - canvasRect.sizeDelta.y * 0.5f);
     }
 
     #endregion

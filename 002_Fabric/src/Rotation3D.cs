@@ -37,7 +37,6 @@ public class Rotation3D : Input3D
 		objectToRotate.transform.Rotate (Vector3.up, _touchDelta.x * -1f, Space.Self);
 
 		if (insideObjectToRotate != null) {
-			Vector3 tempo = new Vector3 (insideObjectToRotate.transform.localEulerAngles.y + _touchDelta.x * 1f, 0, 0);
 			// The inside object turns opposite to the outer one on each axis, which cancels the outer
 			// rotation and keeps it visually steady.
 			insideObjectToRotate.transform.Rotate (Vector3.right, _touchDelta.y * -1f, Space.Self);

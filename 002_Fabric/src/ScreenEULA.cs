@@ -67,10 +67,8 @@ public class ScreenEULA : BaseScreen
 
     private void CheckButtons()
     {
-        bool active = this.NextExist();
-        this.btnNextPage.gameObject.SetActive(active);
-        bool active2 = this.PrevExist();
-        this.btnPrevPage.gameObject.SetActive(active2);
+        this.btnNextPage.gameObject.SetActive(this.NextExist());
+        this.btnPrevPage.gameObject.SetActive(this.PrevExist());
     }
 
     /// <summary>
@@ -139,8 +137,7 @@ public class ScreenEULA : BaseScreen
             path = "EULA/Google/googleEULA_" + page.ToString();
         }
         TextAsset textAsset = Resources.Load(path) as TextAsset;
-        string text2 = textAsset.text;
-        return text2;
+        return textAsset.text;
     }
 
     protected override void PopUpClosed()

@@ -10,10 +10,8 @@ public class StateManager : MonoBehaviour {
 	public void Initialize(PlayerBase pReference)
 	{
 		// Collects only State components on this same GameObject, not on children.
-		State[] tempArray = GetComponents<State>();
-
 		// AddRange appends, so calling Initialize twice lists each state twice.
-		states.AddRange(tempArray);
+		states.AddRange(GetComponents<State>());
 
 		for (int count = states.Count, j = 0; j < count; j++)
 		{
